@@ -1,0 +1,722 @@
+using Ionic.Zip;
+using Newtonsoft.Json;
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using WISE_Utility.LanResource;
+
+namespace WISE_Utility
+{
+    public partial class Form1 : Form
+    {
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public void DO_Action(ACTION type)
+        {
+            try
+            {
+                // Stored before any worker starts because WaitForWorkers reads it after all
+                // threads end to choose the cleanup for this action.
+                this.T4J3p0UJK8 = type;
+                switch (type)
+                {
+                    case ACTION.GetDeviceInfo:
+                        this.MAi32a6tLY = new DeviceConfigWorker[this.IP_Table.Count];
+                        break;
+                    case ACTION.Firmware_Update:
+                        this.MAi32a6tLY = new StatusPolling.ActivationWorker[this.IP_Table.Count];
+                        break;
+                    case ACTION.UI_Update:
+                        this.MAi32a6tLY = new ActivationWorkers.ActivationTask[this.IP_Table.Count];
+                        break;
+                    case ACTION.UI_Reset:
+                        this.MAi32a6tLY = new UiResetWorker[this.IP_Table.Count];
+                        break;
+                    case ACTION.RuleUpdate_FormDevice:
+                        this.MAi32a6tLY = new ConfigSync.ConfigSyncTask[this.IP_Table.Count];
+                        break;
+                    case ACTION.RuleUpdate_FormPC:
+                        this.MAi32a6tLY = new WiseInstaller.Activation.ActivationTask[this.IP_Table.Count];
+                        break;
+                    case ACTION.RuleBackup:
+                        this.MAi32a6tLY = new RuleBackupWorker[this.IP_Table.Count];
+                        break;
+                    case ACTION.RuleDebug:
+                        this.MAi32a6tLY = new RuleDebugWorker[this.IP_Table.Count];
+                        break;
+                    default:
+                        // Reached only for an ACTION value with no worker type, and the user then
+                        // sees only the message prefix because the text is empty.
+                        throw new Exception("");
+                }
+                this.hH631RvWX6 = new Thread[this.IP_Table.Count];
+                ICollection o = this.IP_Table.Keys;
+                int[] array = new int[this.IP_Table.Count];
+                o.CopyTo(array, 0);
+                // Keys are row indexes and Hashtable order is not stable, so sorting makes worker
+                // i always handle the i-th lowest row.
+                Array.Sort(array);
+                for (int i = 0; i < this.IP_Table.Count; i++)
+                {
+                    // Convert.ToInt16 throws OverflowException for a row index above 32767, and
+                    // the catch below reports it.
+                    int num = Convert.ToInt16(array[i]);
+                    string text = Convert.ToString(this.IP_Table[num]);
+                    string text2 = Convert.ToString(this.PW_Table[num]);
+                    switch (type)
+                    {
+                        case ACTION.GetDeviceInfo:
+                            // Workers share mutexes round-robin by position, so with 3 mutexes,
+                            // workers 0, 3 and 6 share BlockMutex[0].
+                            this.MAi32a6tLY[i] = new DeviceConfigWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2);
+                            break;
+                        case ACTION.Firmware_Update:
+                            this.MAi32a6tLY[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.hcH333OaCo, this.Bwt3Akr7vu);
+                            break;
+                        case ACTION.UI_Update:
+                            this.MAi32a6tLY[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.OjL3vhZu1X, this.fvR3W1L0ob);
+                            break;
+                        case ACTION.UI_Reset:
+                            this.MAi32a6tLY[i] = new UiResetWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2);
+                            break;
+                        case ACTION.RuleUpdate_FormDevice:
+                            this.MAi32a6tLY[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.yqv3M0w66s, this.Yjo3riEywV);
+                            break;
+                        case ACTION.RuleUpdate_FormPC:
+                            this.MAi32a6tLY[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.nP33VFhZSS, this.UOM3de1Hbd, this.fifthTabPasswordTextBox.Text);
+                            break;
+                        case ACTION.RuleBackup:
+                            this.MAi32a6tLY[i] = new RuleBackupWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.sixthTabPathTextBox.Text);
+                            break;
+                        case ACTION.RuleDebug:
+                             this.MAi32a6tLY[i] = new RuleDebugWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.seventhTabPathTextBox.Text);
+                            break;
+                        default:
+                            throw new Exception("");
+                    }
+                    // Each worker gets its own thread and starts at once, so all devices are
+                    // handled in parallel within the mutex sharing above.
+                    this.hH631RvWX6[i] = new Thread(this.MAi32a6tLY[i].Run);
+                    this.hH631RvWX6[i].Start();
+                }
+                (this.q7N3wUYGXH = new Thread(this.WaitForWorkers)).Start();
+            }
+            catch (Exception e)
+            {
+                ShowMessage(Locale.GetString("Execution Fail → ") + e.Message, Locale.GetString("System"));
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void WaitForWorkers()
+        {
+            // Polls every 500 ms until no worker thread is alive, running on its own thread so the
+            // form stays responsive.
+            while (true)
+            {
+                bool flag = true;
+                // The thread array was sized from IP_Table.Count when the run began, so IP_Table
+                // must not change in size while workers run.
+                for (int i = 0; i < this.IP_Table.Count; i++)
+                {
+                    if (this.hH631RvWX6[i].IsAlive)
+                    {
+                        flag = false;
+                        break;
+                    }
+                }
+                if (flag)
+                {
+                    break;
+                }
+                Thread.Sleep(500);
+            }
+            // Cleanup errors are swallowed so the completion message is still shown.
+            try
+            {
+                switch (this.T4J3p0UJK8)
+                {
+                    case ACTION.UI_Update:
+                        // The packed project zip is only needed while workers upload it, so it is
+                        // removed once all have finished.
+                        this.DeletePackedProject();
+                        break;
+                    case ACTION.RuleUpdate_FormDevice:
+                        {
+                            // These names are built from yqv3M0w66s, the rule file name read from
+                            // the source device, and must match where the device-copy workers put
+                            // those files.
+                            string path = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.yqv3M0w66s + "-dev.json";
+                            if (File.Exists(path))
+                            {
+                                File.Delete(path);
+                            }
+                            string path2 = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.yqv3M0w66s + "-rule.zip";
+                            if (File.Exists(path2))
+                            {
+                                File.Delete(path2);
+                            }
+                            string path3 = Directory.GetCurrentDirectory() + "\\$temp";
+                            if (Directory.Exists(path3))
+                            {
+                                Directory.Delete(path3, true);
+                            }
+                            break;
+                        }
+                    case ACTION.GetDeviceInfo:
+                        break;
+                    case ACTION.Firmware_Update:
+                        break;
+                    case ACTION.RuleUpdate_FormPC:
+                        break;
+                    case ACTION.RuleBackup:
+                        break;
+                    case ACTION.RuleDebug:
+                        break;
+                }
+            }
+            catch
+            {
+            }
+            // Clearing this field marks that no waiter thread is running.
+            this.q7N3wUYGXH = null;
+            this.SetRunningState(true);
+            // Invoke runs the message box on the UI thread, since this method runs on a background
+            // thread.
+            base.Invoke(new Form1.MessageHandler(this.ShowMessage), new object[]
+            {
+                Locale.GetString("Execution Complete"),
+                Locale.GetString("Done")
+            });
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BrowseFirmware_Click(object o, EventArgs s)
+        {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "Firmware|*";
+            openFileDialog.FilterIndex = 1;
+            openFileDialog.RestoreDirectory = true;
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.firstTabPathTextBox.Text = openFileDialog.FileName;
+                // The full path and the bare file name are kept apart and passed to each firmware
+                // worker.
+                this.hcH333OaCo = openFileDialog.FileName;
+                this.Bwt3Akr7vu = openFileDialog.SafeFileName;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void UpdateFirmware_Click(object o, EventArgs s)
+        {
+            // The text box mirrors hcH333OaCo, so an empty box means no firmware file path has
+            // been picked.
+            if (this.firstTabPathTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select the required Firmware file !"), Locale.GetString("Notice"));
+                return;
+            }
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            // DO_Action shows its own error message and returns normally, so the panels below
+            // switch either way.
+            this.DO_Action(ACTION.Firmware_Update);
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void RunRuleAction_Click(object o, EventArgs s)
+        {
+            // Index 0 and any unlisted index do nothing.
+            switch (this.optionComboBox.SelectedIndex)
+            {
+                case 1:
+                    this.BackupRule();
+                    return;
+                case 2:
+                    this.UpdateRuleFromPC();
+                    return;
+                case 3:
+                    this.UpdateRuleFromDevice();
+                    return;
+                case 4:
+                    this.DebugRule();
+                    return;
+                default:
+                    return;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BrowseProject_Click(object o, EventArgs s)
+        {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "Project file|*.prj";
+            openFileDialog.FilterIndex = 1;
+            openFileDialog.RestoreDirectory = true;
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.thirdTabInfoTextBox.Text = openFileDialog.FileName;
+                this.IYE3cO8rUS = openFileDialog.FileName;
+                this.o9q3jpeHjd = openFileDialog.SafeFileName;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void UpdateUi_Click(object o, EventArgs s)
+        {
+            if (this.thirdTabInfoTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select a valid project file!"), Locale.GetString("Notice"));
+                return;
+            }
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            // Packing must succeed before any worker starts, because UI_Update workers are given
+            // the zip path and name.
+            if (!this.PackProject())
+            {
+                // Removes any partly written zip left by the failed pack.
+                this.DeletePackedProject();
+                MessageBox.Show(Locale.GetString("Failed to pack project information!"), Locale.GetString("Notice"));
+                return;
+            }
+            this.DO_Action(ACTION.UI_Update);
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void ResetUi_Click(object o, EventArgs s)
+        {
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            this.DO_Action(ACTION.UI_Reset);
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private bool PackProject()
+        {
+            // The Ticks suffix gives each pack its own temp folder, so leftovers from an earlier
+            // failed pack cannot collide.
+            string text = Directory.GetCurrentDirectory() + "\\$temp" + DateTime.Now.Ticks.ToString();
+            string text2 = text + "\\prjfiles";
+            string text3 = text + "\\config";
+            // The zip name holds only the current millisecond, 0 to 999, for example "tmp437.zip"
+            // in the working directory.
+            this.fvR3W1L0ob = "tmp" + DateTime.Now.Millisecond.ToString() + ".zip";
+            // This full path is what DeletePackedProject removes, and it must point to the file
+            // that Save writes below.
+            this.OjL3vhZu1X = Directory.GetCurrentDirectory() + "\\" + this.fvR3W1L0ob;
+            try
+            {
+                Directory.CreateDirectory(text2);
+                File.Copy(this.IYE3cO8rUS, text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                // The copy is stamped with the packing time rather than keeping the source file's
+                // times.
+                File.SetCreationTime(text2 + WISE_Utility.Form1.Sl23yDg7E2, DateTime.Now);
+                File.SetLastWriteTime(text2 + WISE_Utility.Form1.Sl23yDg7E2, DateTime.Now);
+                Directory.CreateDirectory(text3);
+                StreamWriter streamWriter = new StreamWriter(text3 + WISE_Utility.Form1.Ljn3XISQGc);
+                // With no project ID entered, "0000" is written in its place.
+                if (this.thirdTabDetailTextBox.Text == "")
+                {
+                    streamWriter.WriteLine("<CFG><ProID>0000</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
+                }
+                else
+                {
+                    streamWriter.WriteLine("<CFG><ProID>" + this.thirdTabDetailTextBox.Text + "</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
+                }
+                streamWriter.WriteLine("<CFG><PrefixURL>http://files.wise-paas.com:28002</PrefixURL><MaxRetries>2</MaxRetries><Verification>True</Verification><UseWISEAgent>False</UseWISEAgent><EnableFOTA >True</EnableFOTA ></CFG>");
+                // The writer must be closed before zipping so the config text is flushed to disk.
+                streamWriter.Close();
+                using (ZipFile zipFile = new ZipFile())
+                {
+                    zipFile.Password = WISE_Utility.Form1.vPd3b2sK2X;
+                    // The temp folder's contents go in at the zip root, so "prjfiles" and "config"
+                    // are top-level entries.
+                    zipFile.AddDirectory(text);
+                    // Save is given a relative name, so the zip lands in the current directory,
+                    // which matches OjL3vhZu1X.
+                    zipFile.Save(this.fvR3W1L0ob);
+                }
+                if (File.Exists(text2 + WISE_Utility.Form1.Sl23yDg7E2))
+                {
+                    File.Delete(text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                }
+                if (File.Exists(text3 + WISE_Utility.Form1.Ljn3XISQGc))
+                {
+                    File.Delete(text3 + WISE_Utility.Form1.Ljn3XISQGc);
+                }
+                Directory.Delete(text, true);
+            }
+            catch
+            {
+                // Best-effort removal of the temp files. The zip may still exist, and the caller
+                // deletes it through DeletePackedProject.
+                try
+                {
+                    if (File.Exists(text2 + WISE_Utility.Form1.Sl23yDg7E2))
+                    {
+                        File.Delete(text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                    }
+                    if (File.Exists(text3 + WISE_Utility.Form1.Ljn3XISQGc))
+                    {
+                        File.Delete(text3 + WISE_Utility.Form1.Ljn3XISQGc);
+                    }
+                    if (Directory.Exists(text))
+                    {
+                        Directory.Delete(text, true);
+                    }
+                }
+                catch
+                {
+                }
+                return false;
+            }
+            return true;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void DeletePackedProject()
+        {
+            try
+            {
+                if (File.Exists(this.OjL3vhZu1X))
+                {
+                    File.Delete(this.OjL3vhZu1X);
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void SelectDevice_Click(object o, EventArgs s)
+        {
+            this.Bqo36wFshM.set_list_data(this.get_ip_list(), this.fourthTabPathTextBox);
+            this.Bqo36wFshM.ShowDialog();
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        public string[] get_ip_list()
+        {
+            string[] array;
+            try
+            {
+                // The table is rebuilt on each call. PW_Table is not touched here.
+                if (this.IP_Table == null)
+                {
+                    this.IP_Table = new Hashtable();
+                }
+                else
+                {
+                    this.IP_Table.Clear();
+                }
+                foreach (DataGridViewRow dataGridViewRow in this.step2DataGridView.Rows)
+                {
+                    // Rows with an empty first cell are skipped, and a repeated IP keeps only its
+                    // first row, so no device gets two workers.
+                    if (!this.IP_Table.ContainsValue(dataGridViewRow.Cells[2].Value) && !(Convert.ToString(dataGridViewRow.Cells[0].Value) == ""))
+                    {
+                        // Keyed by grid row index, so keys stay unique even when row contents
+                        // change.
+                        this.IP_Table.Add(dataGridViewRow.Index, dataGridViewRow.Cells[2].Value);
+                    }
+                }
+                // Returns null when no usable row exists or when reading the grid throws.
+                if (this.IP_Table.Keys.Count == 0)
+                {
+                    array = null;
+                }
+                else
+                {
+                    array = new string[this.IP_Table.Values.Count];
+                    this.IP_Table.Values.CopyTo(array, 0);
+                }
+            }
+            catch
+            {
+                array = null;
+            }
+            return array;
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void UpdateRuleFromDevice()
+        {
+            if (this.fourthTabPathTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select a data row!"), Locale.GetString("Notice"));
+                return;
+            }
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            ArrayList arrayList = new ArrayList(this.IP_Table.Keys);
+            ArrayList arrayList2 = new ArrayList(this.IP_Table.Values);
+            ArrayList arrayList3 = new ArrayList(this.PW_Table.Values);
+            // The same index is applied to the key list and to PW_Table's value list, so all three
+            // lists must enumerate in matching order, and the text box must hold an IP that is
+            // present in IP_Table.
+            int index = arrayList2.IndexOf(this.fourthTabPathTextBox.Text);
+            // With a single entry, removing the source device would leave no target device for
+            // DO_Action.
+            if (this.IP_Table.Count == 1)
+            {
+                MessageBox.Show(Locale.GetString("There is only one device in the device list, please execute [Update Rule - From Firmware]!"), Locale.GetString("Error"));
+                return;
+            }
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+            this.ImportForm.changeImportForm(false);
+            // The workers start only if the import dialog is confirmed. Otherwise the running
+            // state is restored below.
+            this.ImportForm.ShowDialog();
+            if (this.ImportForm.isImportSettingOK)
+            {
+                // Remembered so FetchSourceRule can remove this same key from both tables.
+                this.Btj395BjMi = Convert.ToInt16(arrayList[index]);
+                this.rbm3sLbeqZ = new Engine.WorkerState(null, this, this.Btj395BjMi, Convert.ToString(arrayList2[index]), Convert.ToString(arrayList3[index]));
+                // Must run before DO_Action so the source is out of the tables and yqv3M0w66s
+                // holds the rule file name.
+                this.FetchSourceRule();
+                // The source device's password, handed to every ConfigSyncTask as the login for
+                // the source.
+                this.Yjo3riEywV = Convert.ToString(arrayList3[index]);
+                this.DO_Action(ACTION.RuleUpdate_FormDevice);
+                return;
+            }
+            this.SetRunningState(true);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void FetchSourceRule()
+        {
+            this.yqv3M0w66s = this.rbm3sLbeqZ.GetRuleFileName();
+            // The source device is removed from both tables here, before DO_Action builds its
+            // workers, so the rule is copied only to the other devices.
+            this.IP_Table.Remove(this.Btj395BjMi);
+            this.PW_Table.Remove(this.Btj395BjMi);
+            if (this.yqv3M0w66s == null)
+            {
+                this.SetRunningState(true);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BrowseStudio_Click(object o, EventArgs s)
+        {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "WSCP|*.exe";
+            openFileDialog.FilterIndex = 1;
+            openFileDialog.RestoreDirectory = true;
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.fifthTabPathTextBox.Text = openFileDialog.FileName;
+                this.nP33VFhZSS = openFileDialog.FileName;
+                this.UOM3de1Hbd = openFileDialog.SafeFileName;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void UpdateRuleFromPC()
+        {
+            if (this.fifthTabPathTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select WISE-studio path!"), Locale.GetString("Notice"));
+                return;
+            }
+            // The value in this box is passed to each ActivationTask as its last argument, so an
+            // empty value stops the run here.
+            if (this.fifthTabPasswordTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select a project database!"), Locale.GetString("Notice"));
+                return;
+            }
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+            this.ImportForm.changeImportForm(true);
+            this.ImportForm.ShowDialog();
+            if (this.ImportForm.isImportSettingOK)
+            {
+                this.DO_Action(ACTION.RuleUpdate_FormPC);
+                return;
+            }
+            this.SetRunningState(true);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BrowseBackupFolder_Click(object o, EventArgs s)
+        {
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.sixthTabPathTextBox.Text = folderBrowserDialog.SelectedPath;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BackupRule()
+        {
+            if (this.sixthTabPathTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select a path!"), Locale.GetString("Notice"));
+                return;
+            }
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+            this.DO_Action(ACTION.RuleBackup);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void BrowseDebugFolder_Click(object o, EventArgs s)
+        {
+            FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+            if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            {
+                this.seventhTabPathTextBox.Text = folderBrowserDialog.SelectedPath;
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void DebugRule()
+        {
+            if (this.seventhTabPathTextBox.Text == "")
+            {
+                MessageBox.Show(Locale.GetString("Please select a path!"), Locale.GetString("Notice"));
+                return;
+            }
+            if (!this.ValidateStep2Rows())
+            {
+                return;
+            }
+            this.SetRunningState(false);
+            this.SetSecondPanelVisible(true);
+            this.DO_Action(ACTION.RuleDebug);
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void step1DataGridView_MouseClick(object o, MouseEventArgs s)
+        {
+            if (s.Button == MouseButtons.Right)
+            {
+                DataGridView.HitTestInfo hitTestInfo = this.step1DataGridView.HitTest(s.X, s.Y);
+                if (hitTestInfo.RowIndex >= 0)
+                {
+                    // The row under the cursor becomes the only selection, which the menu handler
+                    // then reads through SelectedRows.
+                    this.step1DataGridView.ClearSelection();
+                    this.step1DataGridView.Rows[hitTestInfo.RowIndex].Selected = true;
+                    ContextMenuStrip contextMenuStrip = new ContextMenuStrip
+                    {
+                        Items =
+                        {
+                            "Update Rule - From Firmware"
+                        }
+                    };
+                    contextMenuStrip.ItemClicked += new ToolStripItemClickedEventHandler(this.GridContextMenu_ItemClicked);
+                    contextMenuStrip.Show(this.step1DataGridView, new Point(s.X, s.Y));
+                }
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void step2DataGridView_MouseClick(object o, MouseEventArgs s)
+        {
+            if (s.Button == MouseButtons.Right)
+            {
+                DataGridView.HitTestInfo hitTestInfo = this.step2DataGridView.HitTest(s.X, s.Y);
+                if (hitTestInfo.RowIndex >= 0)
+                {
+                    this.step2DataGridView.ClearSelection();
+                    this.step2DataGridView.Rows[hitTestInfo.RowIndex].Selected = true;
+                    ContextMenuStrip contextMenuStrip = new ContextMenuStrip
+                    {
+                        Items =
+                        {
+                            "View All"
+                        }
+                    };
+                    contextMenuStrip.ItemClicked += new ToolStripItemClickedEventHandler(this.GridContextMenu_ItemClicked);
+                    contextMenuStrip.Show(this.step2DataGridView, new Point(s.X, s.Y));
+                }
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void GridContextMenu_ItemClicked(object o, ToolStripItemClickedEventArgs s)
+        {
+            DataGridView dataGridView = ((ContextMenuStrip)o).SourceControl as DataGridView;
+            if (s.ClickedItem.Text == "View All" && dataGridView.SelectedRows.Count == 1)
+            {
+                int index = dataGridView.SelectedRows[0].Index;
+                // Ignored while step1DataGridViewLocked is set. A password must be entered before
+                // the row is added to step 1.
+                if (index >= 0 && !this.step1DataGridViewLocked)
+                {
+                    this.SetRunningState(false);
+                    this.InputPasswordForm.ShowDialog();
+                    if (this.InputPasswordForm.isInputPasswordOK)
+                    {
+                        this.SetSecondPanelVisible(true);
+                        this.step1RowAddAction(index);
+                    }
+                    else
+                    {
+                        // A cancelled or failed password entry gives back the controls that were
+                        // disabled above.
+                        this.SetRunningState(true);
+                    }
+                }
+            }
+            if (dataGridView.Name == "Advanced" && s.ClickedItem.Text == "Debug Mode" && dataGridView.SelectedRows.Count == 1)
+            {
+                this.debugform = new DebugForm();
+                // An "as string" cast gives null for a cell that is not a string, and a null or
+                // empty IP opens no dialog.
+                this.debugform.IP = (dataGridView.SelectedRows[0].Cells[2].Value as string);
+                this.debugform.Nickname = (dataGridView.SelectedRows[0].Cells[0].Value as string);
+                this.debugform.PWD = (dataGridView.SelectedRows[0].Cells[3].Value as string);
+                if (string.IsNullOrEmpty(this.debugform.IP))
+                {
+                    return;
+                }
+                this.debugform.ShowDialog(this);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        protected override void Dispose(bool disposing)
+        {
+            // components2 is disposed only on an explicit Dispose, not from a finalizer.
+            if (disposing && this.components2 != null)
+            {
+                this.components2.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

@@ -1,0 +1,123 @@
+namespace lib
+{
+    using System.Collections.Generic;
+    using System.Net.Sockets;
+    using System.Threading;
+    using System.Windows.Forms;
+
+    public class UdpHelper
+    {
+        public static string DeviceName = @"NexusCore";
+        public static List<string> U_Name = new List<string>();
+        public static List<string> U_Alias = new List<string>();
+        public static List<string> ScanIps = new List<string>();
+        public static List<string> U_Mask = new List<string>();
+        public static List<string> U_Gateway = new List<string>();
+        public static List<string> U_MAC = new List<string>();
+        public static List<int> ScanDhcp = new List<int>();
+        public static List<int> U_Index = new List<int>();
+
+        /// <summary>
+        /// Runs a full blocking search and walks the found modules until results stop growing for
+        /// several polls after the search ends.
+        /// </summary>
+        public static void do_scan(bool stop_Broadcast)
+        {
+            U_Name.Clear();
+            U_Alias.Clear();
+            ScanIps.Clear();
+            U_Mask.Clear();
+            U_Gateway.Clear();
+            U_MAC.Clear();
+            ScanDhcp.Clear();
+            U_Index.Clear();
+            try
+            {
+                int num3;
+                if (!UdpSearcher.IsUdpInited)
+                {
+                    num3 = UdpSearcher.USearch_Init(54321);
+                    if (num3 != 0)
+                    {
+                        return;
+                    }
+                    UdpSearcher.IsUdpInited = true;
+                }
+
+                // Uses a 3000 ms quiet timeout and keeps only modules whose name or alias contains
+                // DeviceName.
+                UdpSearcher.USearch_SetOptions(3000UL, 0, DeviceName);
+                Thread.Sleep(100);
+
+                num3 = UdpSearcher.USearch_BroadcastStart("255.255.255.255", 57188, "UDP SEARCH address");
+                if (num3 < 0)
+                {
+                    if (num3 == -1)
+                    {
+                        MessageBox.Show("TimTutor Run-Time Error '12': Please check your netwrok, donot found tne network device!");
+                    }
+                    return;
+                }
+
+                int num4 = 0;
+                int num5;
+                int num6 = 0;
+                // Reads new entries as they arrive; after the listener finishes, it needs four
+                // idle 200 ms polls before leaving.
+                while (true)
+                {
+                    num5 = UdpSearcher.USearch_GetCount();
+                    if (num4 < num5)
+                    {
+                        num4++;
+                        num3 = ReadModuleInfo(num4);
+                        if (num3 < 0)
+                        {
+                            num4--;
+                            break;
+                        }
+                        Thread.Sleep(200);
+                        continue;
+                    }
+                    Thread.Sleep(200);
+                    if (UdpSearcher.USearch_GetState() != 1)
+                    {
+                        num6++;
+                    }
+                    if (num6 > 3)
+                    {
+                        break;
+                    }
+                }
+                if (stop_Broadcast)
+                {
+                    UdpSearcher.USearch_BroadcastStop();
+                }
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Only checks that the entry exists; the values read are discarded.
+        /// </summary>
+        private static int ReadModuleInfo(int index)
+        {
+            int num;
+            string sName = string.Empty;
+            string sIP = string.Empty;
+            string sMask = string.Empty;
+            string sAlias = string.Empty;
+            string sGate = string.Empty;
+            string sDhcp = string.Empty;
+            string sMac = string.Empty;
+            num = UdpSearcher.USearch_GetModuleInfo(index, ref sName, ref sAlias, ref sIP, ref sMask, ref sGate, ref sMac, ref sDhcp);
+            if (num < 0)
+            {
+                return num;
+            }
+            return 0;
+        }
+    }
+}
