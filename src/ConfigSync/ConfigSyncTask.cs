@@ -59,28 +59,28 @@ namespace ConfigSync
                 // the shared tail below or the early return in the upload-failure branch. A new
                 // return added anywhere in Run must also release, or other tasks waiting on the
                 // same mutex block forever.
-                VMLq9hIbGE.WaitOne();
+                TaskMutex.WaitOne();
 
                 // If this returns false, none of the steps run and only the shared cleanup at the
                 // end runs.
-                if (rlNBptpH2())
+                if (TryConnect())
                 {
-                    EqQNZxjqC();
-                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(17752), SB1D48rVm(1,z), Color.Black, false);
-                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(17784), Locale.GetString(Resources2.StringTable.SawvYmGoRk(17812)), Color.Blue, true);
+                    Login();
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(17752), FormatProgress(1,z), Color.Black, false);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(17784), Locale.GetString(Resources2.StringTable.SawvYmGoRk(17812)), Color.Blue, true);
 
                     // Appending the current tick count keeps the name different on every run, even
                     // for the same device.
-                    string _modelName = Resources2.StringTable.SawvYmGoRk(17858) + aGFqWaE0C3 + Resources2.StringTable.SawvYmGoRk(17876) + DateTime.Now.Ticks.ToString();
+                    string _modelName = Resources2.StringTable.SawvYmGoRk(17858) + DeviceAddress + Resources2.StringTable.SawvYmGoRk(17876) + DateTime.Now.Ticks.ToString();
                     string _localFirmwareFilePath = Environment.CurrentDirectory + Resources2.StringTable.SawvYmGoRk(17922) + configFileName;
 
                     if (File.Exists(_localFirmwareFilePath))
                     {
-                        ac = oaQq3RuAZA(_modelName, _localFirmwareFilePath, configFileName,Resources2.StringTable.SawvYmGoRk(17938),Resources2.StringTable.SawvYmGoRk(17950));
+                        ac = UploadFile(_modelName, _localFirmwareFilePath, configFileName,Resources2.StringTable.SawvYmGoRk(17938),Resources2.StringTable.SawvYmGoRk(17950));
                         
                         if (ac)
                         {
-                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18002), SB1D48rVm(2, z), Color.Black, false);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18002), FormatProgress(2, z), Color.Black, false);
 
                             // Exceptions from the four device steps are caught here and shown on
                             // the grid. Execution then falls through to the shared cleanup instead
@@ -91,15 +91,15 @@ namespace ConfigSync
                                 ac = QueryImportItems();
                                 if (ac)
                                 {
-                                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18034), SB1D48rVm(3, z), Color.Black, false);
+                                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18034), FormatProgress(3, z), Color.Black, false);
                                     ac = RequestConfiguration();
                                     if (ac)
                                     {
-                                        GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18066), SB1D48rVm(4, z), Color.Black, false);
+                                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18066), FormatProgress(4, z), Color.Black, false);
                                         ac = ApplyConfiguration();
                                         if (ac)
                                         {
-                                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18098), SB1D48rVm(5, z), Color.Black, false);
+                                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18098), FormatProgress(5, z), Color.Black, false);
                                             ac = WaitForCompletion();
 
                                         }
@@ -109,26 +109,26 @@ namespace ConfigSync
                             }
                             catch (System.Exception eee_)
                             {
-                                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18130), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18158)) + eee_.Message, Color.Red, true);
+                                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18130), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18158)) + eee_.Message, Color.Red, true);
                             }
                             
                         }
                         else
                         {
                             // The return below skips the shared tail, so it repeats the tail's
-                            // cleanup in the same order: the conditional egSz1UnDt call, the final
-                            // grid row, MvlTTcBeN, then ReleaseMutex. Keep the two copies in step.
-                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18204), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18232)), Color.Red, true);
+                            // cleanup in the same order: the conditional Logout call, the final
+                            // grid row, Disconnect, then ReleaseMutex. Keep the two copies in step.
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18204), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18232)), Color.Red, true);
 
-                            if (lI4qjLVXOy!= "")
+                            if (SessionId!= "")
                             {
                                 
-                                egSz1UnDt();
+                                Logout();
                                 
                             }
-                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18288), SB1D48rVm(6, z), Color.Black, false);
-                            MvlTTcBeN();
-                            VMLq9hIbGE.ReleaseMutex();
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18288), FormatProgress(6, z), Color.Black, false);
+                            Disconnect();
+                            TaskMutex.ReleaseMutex();
                             return;
                         }
                     }
@@ -136,40 +136,40 @@ namespace ConfigSync
                     {
                         // When the local configuration file is missing, nothing is uploaded and
                         // the shared cleanup still runs.
-                        GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18320), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18348)), Color.Red, true);
+                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18320), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18348)), Color.Red, true);
                     }
                 }
             }
             catch (System.Exception ex_)
             {
                 Console.WriteLine(Resources2.StringTable.SawvYmGoRk(18404) + ex_.Message);
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18474), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18502)) + ex_.Message, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18474), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18502)) + ex_.Message, Color.Red, true);
             }
  
             // Unlike the check in the upload-failure branch, this one also guards against null.
-            if (lI4qjLVXOy != null && lI4qjLVXOy != "")
+            if (SessionId != null && SessionId != "")
             {
                
-                egSz1UnDt();
+                Logout();
                 
             }
             // Final grid row written on every path that reaches the tail, whether the steps
             // succeeded or not.
-            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18548), Resources2.StringTable.SawvYmGoRk(18580), Color.Black, false);
-            MvlTTcBeN();
-            VMLq9hIbGE.ReleaseMutex();
+            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18548), Resources2.StringTable.SawvYmGoRk(18580), Color.Black, false);
+            Disconnect();
+            TaskMutex.ReleaseMutex();
         }
 
         bool QueryImportItems()
         {
             // Query for which setting groups the device will accept for this configuration file
             // and import parameter.
-            requestXml = Resources2.StringTable.SawvYmGoRk(18594) + lI4qjLVXOy + Resources2.StringTable.SawvYmGoRk(18634) + configFileName + Resources2.StringTable.SawvYmGoRk(18654) + importParameter + Resources2.StringTable.SawvYmGoRk(18682);
+            requestXml = Resources2.StringTable.SawvYmGoRk(18594) + SessionId + Resources2.StringTable.SawvYmGoRk(18634) + configFileName + Resources2.StringTable.SawvYmGoRk(18654) + importParameter + Resources2.StringTable.SawvYmGoRk(18682);
             // A null reply counts as no response and is reported as a failure. It is not retried.
-            string vtPacketJson = VCOqqEMgpb(requestXml, 10);
+            string vtPacketJson = SendCommand(requestXml, 10);
             if (vtPacketJson == null)
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(18692), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18720)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18692), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18720)), Color.Red, true);
                 return false;
             }
             XmlDocument xmlDoc = new XmlDocument();
@@ -200,7 +200,7 @@ namespace ConfigSync
                 // Built once outside the loop, so every certificate branch uploads under the same
                 // name and path.
                 string _filePath = Environment.CurrentDirectory + Resources2.StringTable.SawvYmGoRk(18926) + certificateFileName;
-                string uniqueName = Resources2.StringTable.SawvYmGoRk(18942) + aGFqWaE0C3 + Resources2.StringTable.SawvYmGoRk(18960) + DateTime.Now.Ticks.ToString();
+                string uniqueName = Resources2.StringTable.SawvYmGoRk(18942) + DeviceAddress + Resources2.StringTable.SawvYmGoRk(18960) + DateTime.Now.Ticks.ToString();
                 // Each comma-separated entry in the device's reply is one setting group the device
                 // supports. Groups the device does not list keep their flag at -1 and are left out
                 // of the request. A listed group gets 1 or 0 from the matching checkbox on the
@@ -309,7 +309,7 @@ namespace ConfigSync
                         {
                             if (string.IsNullOrEmpty(certificateName) && !imported)
                             {
-                                bool result = oaQq3RuAZA(uniqueName, _filePath, certificateFileName, Resources2.StringTable.SawvYmGoRk(19192), Resources2.StringTable.SawvYmGoRk(19204));
+                                bool result = UploadFile(uniqueName, _filePath, certificateFileName, Resources2.StringTable.SawvYmGoRk(19192), Resources2.StringTable.SawvYmGoRk(19204));
                                 if (result)
                                 {
                                     certificateName = certificateFileName;
@@ -320,7 +320,7 @@ namespace ConfigSync
                                     // An upload failure aborts the query. The flags already set
                                     // stay set, but Run does not continue to request the
                                     // configuration.
-                                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19256), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19284)), Color.Red, true);
+                                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19256), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19284)), Color.Red, true);
                                     return false;
                                 }
                             }
@@ -330,7 +330,7 @@ namespace ConfigSync
                         {
                             // A missing certificate file aborts the query even if another group
                             // has already been processed. Run then skips the remaining steps.
-                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19340), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19368)), Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19340), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19368)), Color.Red, true);
                             return false;
                         }
                     }
@@ -347,7 +347,7 @@ namespace ConfigSync
                         {
                             if (string.IsNullOrEmpty(certificateName) && !imported)
                             {
-                                bool result = oaQq3RuAZA(uniqueName, _filePath, certificateFileName, Resources2.StringTable.SawvYmGoRk(19424), Resources2.StringTable.SawvYmGoRk(19436));
+                                bool result = UploadFile(uniqueName, _filePath, certificateFileName, Resources2.StringTable.SawvYmGoRk(19424), Resources2.StringTable.SawvYmGoRk(19436));
                                 if (result)
                                 {
                                     certificateName = certificateFileName;
@@ -355,7 +355,7 @@ namespace ConfigSync
                                 }
                                 else
                                 {
-                                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19488), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19516)), Color.Red, true);
+                                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19488), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19516)), Color.Red, true);
                                     return false;
                                 }
                             }
@@ -363,7 +363,7 @@ namespace ConfigSync
                         }
                         else
                         {
-                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19572), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19600)), Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19572), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19600)), Color.Red, true);
                             return false;
                         }
                     }
@@ -375,7 +375,7 @@ namespace ConfigSync
                         {
                             if (string.IsNullOrEmpty(certificateName) && !imported)
                             {
-                                bool result = oaQq3RuAZA(uniqueName, _filePath, certificateFileName, Resources2.StringTable.SawvYmGoRk(19656), Resources2.StringTable.SawvYmGoRk(19668));
+                                bool result = UploadFile(uniqueName, _filePath, certificateFileName, Resources2.StringTable.SawvYmGoRk(19656), Resources2.StringTable.SawvYmGoRk(19668));
                                 if (result)
                                 {
                                     certificateName = certificateFileName;
@@ -383,7 +383,7 @@ namespace ConfigSync
                                 }
                                 else
                                 {
-                                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19720), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19748)), Color.Red, true);
+                                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19720), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19748)), Color.Red, true);
                                     return false;
                                 }
                             }
@@ -391,7 +391,7 @@ namespace ConfigSync
                         }
                         else
                         {
-                            GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19804), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19832)), Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19804), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19832)), Color.Red, true);
                             return false;
                         }
                     }
@@ -402,29 +402,29 @@ namespace ConfigSync
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(18822))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19888), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19916)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19888), Locale.GetString(Resources2.StringTable.SawvYmGoRk(19916)), Color.Red, true);
                 return false;
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(18836))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(19972), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20000)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(19972), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20000)), Color.Red, true);
                 return false;
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(18868))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20092), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20120)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20092), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20120)), Color.Red, true);
                 return false;
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(18896))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20198), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20226)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20198), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20226)), Color.Red, true);
                 return false;
             }
             else
             {
                 // Unrecognised statuses include the raw reply on the grid to help diagnose the
                 // problem.
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20308), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20336)) + vtPacketJson, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20308), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20336)) + vtPacketJson, Color.Red, true);
                 return false;
             }
         }
@@ -436,7 +436,7 @@ namespace ConfigSync
             // The request is built with XmlDocument, not string concatenation, so that attribute
             // values are escaped correctly.
             XmlElement ele = doc.CreateElement(Resources2.StringTable.SawvYmGoRk(20396));
-            ele.SetAttribute(Resources2.StringTable.SawvYmGoRk(20434), lI4qjLVXOy);
+            ele.SetAttribute(Resources2.StringTable.SawvYmGoRk(20434), SessionId);
             if (selectAllFlag == 1)
             {
                 ele.SetAttribute(Resources2.StringTable.SawvYmGoRk(20444), Resources2.StringTable.SawvYmGoRk(20454));
@@ -506,10 +506,10 @@ namespace ConfigSync
                 }
             }
             
-            string vtPacketJson = VCOqqEMgpb(requestXml, 10);
+            string vtPacketJson = SendCommand(requestXml, 10);
             if (vtPacketJson == null)
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20620), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20648)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20620), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20648)), Color.Red, true);
                 return false;
             }
             XmlDocument xmlDoc = new XmlDocument();
@@ -536,12 +536,12 @@ namespace ConfigSync
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(20762))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20776), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20804)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20776), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20804)), Color.Red, true);
                 return false;
             }
             else
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20860), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20888)) + vtPacketJson, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20860), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20888)) + vtPacketJson, Color.Red, true);
                 return false;
             }
         }
@@ -554,20 +554,20 @@ namespace ConfigSync
             XmlNode xmlNode = configDocument.ChildNodes[0];
             if (xmlNode.Name == Resources2.StringTable.SawvYmGoRk(20948))
             {
-                ((XmlElement)xmlNode).SetAttribute(Resources2.StringTable.SawvYmGoRk(20960),lI4qjLVXOy);
+                ((XmlElement)xmlNode).SetAttribute(Resources2.StringTable.SawvYmGoRk(20960),SessionId);
 
             }
             else
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(20970), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20998)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20970), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20998)), Color.Red, true);
                 return false;
             }
             // The whole stored configuration document, including the stamp above, is sent as the
             // apply request.
-            string vtPacketJson = VCOqqEMgpb(configDocument.InnerXml, 10);
+            string vtPacketJson = SendCommand(configDocument.InnerXml, 10);
             if (vtPacketJson == null)
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21054), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21082)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21054), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21082)), Color.Red, true);
                 return false;
             }
             XmlDocument xmlDoc = new XmlDocument();
@@ -584,24 +584,24 @@ namespace ConfigSync
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(21180))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21214), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21242)), Color.Blue, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21214), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21242)), Color.Blue, true);
                 // This status still counts as success, so polling follows. The grid shows it as a
                 // blue notice, not an error.
                 return true;
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(21188))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21298), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21326)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21298), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21326)), Color.Red, true);
                 return false;
             }
             else if (responseStatus == Resources2.StringTable.SawvYmGoRk(21202))
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21382), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21410)), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21382), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21410)), Color.Red, true);
                 return false;
             }
             else
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21458), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21486)) + vtPacketJson, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21458), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21486)) + vtPacketJson, Color.Red, true);
                 return false;
             }
            
@@ -617,9 +617,9 @@ namespace ConfigSync
             
             while (true)
             {
-                string statusRequest = Resources2.StringTable.SawvYmGoRk(21546) + lI4qjLVXOy + Resources2.StringTable.SawvYmGoRk(21574);
+                string statusRequest = Resources2.StringTable.SawvYmGoRk(21546) + SessionId + Resources2.StringTable.SawvYmGoRk(21574);
 
-                string vtPacketJson = VCOqqEMgpb(statusRequest, 10);
+                string vtPacketJson = SendCommand(statusRequest, 10);
                 if (vtPacketJson == null)
                 {
                     // Gives up on the fourteenth null reply. After an empty reply at counts 0
@@ -628,7 +628,7 @@ namespace ConfigSync
                     // request takes.
                     if (num4 > 12)
                     {
-                        GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21584), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21612)), Color.Red, true);
+                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21584), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21612)), Color.Red, true);
                         return false;
                     }
                     else
@@ -655,17 +655,17 @@ namespace ConfigSync
                 else if (responseStatus == Resources2.StringTable.SawvYmGoRk(21706))
                 {
                     // The only status that ends polling with success.
-                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21726), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21754)), Color.Blue, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21726), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21754)), Color.Blue, true);
                     return true;
                 }
                 else if (responseStatus == Resources2.StringTable.SawvYmGoRk(21714))
                 {
-                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21810), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21838)), Color.Red, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21810), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21838)), Color.Red, true);
                     return false;
                 }
                 else
                 {
-                    GridUpdater.step2DataGridViewUpdateRowsValue(QJJqM0dypE, Resources2.StringTable.SawvYmGoRk(21886), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21914)) + vtPacketJson, Color.Red, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21886), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21914)) + vtPacketJson, Color.Red, true);
                     return false;
                 }
 

@@ -6,13 +6,14 @@ using System.Xml;
 using System.Drawing;
 
 using WISE_Utility;
+using LanResource = WISE_Utility.LanResource;
 using TaskCore;
 
 namespace StatusPolling
 {
     /// <summary>
     /// Runs one device's upgrade as a background job and writes each step and result into row
-    /// rowNumber of the status grid.
+    /// RowIndex of the status grid.
     /// </summary>
     class ActivationWorker : ConfigTask
     {
@@ -33,28 +34,28 @@ namespace StatusPolling
         }
 
         /// <summary>
-        /// Holds Mut for the whole run. Every failure below is either returned or caught, so
+        /// Holds TaskMutex for the whole run. Every failure below is either returned or caught, so
         /// control always reaches the unload, "Done" and ReleaseMutex steps at the end.
         /// </summary>
-        public override void Execute()
+        public override void Run()
         {
             try
             {
-                Mut.WaitOne();
+                TaskMutex.WaitOne();
 
-                if (powerLoadCommand())
+                if (TryConnect())
                 {
-                    waitAfterPowerLoad();
+                    Login();
 
-                    GridUpdater.step2DataGridViewUpdateRowsColor(rowNumber, "LabelLocalStep", Color.Black, true);
-                    GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Process"), Color.Blue, true);
+                    GridUpdater.step2DataGridViewUpdateRowsColor(RowIndex, "LabelLocalStep", Color.Black, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Process"), Color.Blue, true);
 
                     // Adding the current tick count makes the path unique per run. For example,
-                    // fName "A1" gives "/storage/sdcard0/Firmware/A1_" followed by a tick count
+                    // DeviceAddress "A1" gives "/storage/sdcard0/Firmware/A1_" followed by a tick count
                     // about 18 digits long.
-                    string imagePath = "/storage/sdcard0/Firmware/" + fName + "_" + DateTime.Now.Ticks.ToString();
+                    string imagePath = "/storage/sdcard0/Firmware/" + DeviceAddress + "_" + DateTime.Now.Ticks.ToString();
 
-                    if (mountImage(imagePath, LicenseKey, ActivationCode, "Fail", "Success"))
+                    if (UploadFile(imagePath, LicenseKey, ActivationCode, "Fail", "Success"))
                     {
 
                         if (upgradeCommand("Success"))
@@ -62,10 +63,10 @@ namespace StatusPolling
                             // LabelLocalResult1 marks that the device accepted the upgrade
                             // command. LabelLocalResult2 marks that the first status poll reached
                             // "done".
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult1", LanResource.Locale.GetString("M_Success"), Color.Blue, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult1", LanResource.Locale.GetString("M_Success"), Color.Blue, true);
                             if (upgradeGetStatusCommand())
                             {
-                                GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult2", LanResource.Locale.GetString("M_Success"), Color.Blue, true);
+                                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult2", LanResource.Locale.GetString("M_Success"), Color.Blue, true);
                                 checkUpgradeGetStatusCommand();
                             }
                         }
@@ -75,28 +76,28 @@ namespace StatusPolling
                     {
                         // Even when mounting fails, the device is still sent an upgrade command,
                         // with sender "NG".
-                        GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Fail"), Color.Red, true);
+                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Fail"), Color.Red, true);
                         upgradeCommand("NG");
                     }
                 }
             }
             catch (Exception e)
             {
-                System.Console.WriteLine("[Error] ActivationWorker : Execute() - " + e.Message);
-                GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Ex") + e.Message, Color.Red, true);
+                System.Console.WriteLine("[Error] ActivationWorker : Run() - " + e.Message);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Ex") + e.Message, Color.Red, true);
             }
 
-            // The unit is powered down only when lastStepCommand holds a value, and that same
+            // The unit is powered down only when SessionId holds a value, and that same
             // value is sent as every command's timeout attribute.
-            if (lastStepCommand != null && lastStepCommand != "")
+            if (SessionId != null && SessionId != "")
             {
-                powerUnLoadCommand();
+                Logout();
             }
 
-            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalStep", "Done", Color.Black, false);
-            threadTimeCheck();
+            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalStep", "Done", Color.Black, false);
+            Disconnect();
 
-            Mut.ReleaseMutex();
+            TaskMutex.ReleaseMutex();
         }
 
         /// <summary>
@@ -105,12 +106,12 @@ namespace StatusPolling
         /// </summary>
         bool upgradeCommand(string status)
         {
-            string sCommand = "<Command name=\"upgrade\" timeout=\"" + lastStepCommand + "\" event=\"" + ActivationCode + "\" sender=\"" + status + "\" />";
-            string xmlReceived = sendCommand(sCommand, 10);
+            string sCommand = "<Command name=\"upgrade\" timeout=\"" + SessionId + "\" event=\"" + ActivationCode + "\" sender=\"" + status + "\" />";
+            string xmlReceived = SendCommand(sCommand, 10);
 
             if (xmlReceived == null)
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
                 return false;
             }
 
@@ -121,7 +122,7 @@ namespace StatusPolling
             xd.LoadXml(xmlReceived);
 
             // The reply's root must be Return and must carry a status attribute. Otherwise this
-            // throws, and the exception is handled by the catch in Execute.
+            // throws, and the exception is handled by the catch in Run.
             XmlNode node_ = xd.SelectSingleNode("Return");
             string status_ = node_.Attributes["status"].Value;
             switch (status_)
@@ -130,15 +131,15 @@ namespace StatusPolling
                     return true;
 
                 case "error":
-                    GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Err"), Color.Red, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Err"), Color.Red, true);
                     return false;
 
                 case "fail":
-                    GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
                     return false;
 
                 default:
-                    GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("invalidResp") + xmlReceived, Color.Red, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("invalidResp") + xmlReceived, Color.Red, true);
                     return false;
 
             }
@@ -155,14 +156,14 @@ namespace StatusPolling
             int retryCheckCount = 0;
             while (true)
             {
-                string sCommand = "<Command name=\"getstatus\" timeout=\"" + lastStepCommand + "\" event=\"" + logKey + "\" />";
-                string xmlReceived = sendCommand(sCommand, 10);
+                string sCommand = "<Command name=\"getstatus\" timeout=\"" + SessionId + "\" event=\"" + ActivationCode + "\" />";
+                string xmlReceived = SendCommand(sCommand, 10);
 
                 if (xmlReceived == null)
                 {
                     if (retryCheckCount > 5)
                     {
-                        GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
+                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
                         return false;
                     }
                     retryCheckCount++;
@@ -181,9 +182,9 @@ namespace StatusPolling
                     {
                         case "ok":
                             // An "ok" reply must carry a message attribute, or the exception goes
-                            // up to Execute.
+                            // up to Run.
                             string message_ = node_.Attributes["message"].Value;
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", message_ + " ... ", Color.Black, false);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", message_ + " ... ", Color.Black, false);
                             System.Threading.Thread.Sleep(3000);
                             break;
 
@@ -191,7 +192,7 @@ namespace StatusPolling
                             return true;
 
                         case "error":
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Err"), Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Err"), Color.Red, true);
                             return false;
 
                         case "fail":
@@ -202,28 +203,28 @@ namespace StatusPolling
                                 {
 
                                     case "timeout":
-                                        GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
+                                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
                                         break;
 
                                     case "handlingerror":
                                     case "contentinvalid":
-                                        GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_FailMsg") + "<br/>              " + reasonErr_ + "", Color.Red, true);
+                                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_FailMsg") + "<br/>              " + reasonErr_ + "", Color.Red, true);
                                         break;
 
                                     default:
-                                        GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
+                                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
                                         break;
                                 }
                             }
                             catch
                             {
-                                GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
+                                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
                             }
 
                             return false;
 
                         default:
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("invalidResp") + xmlReceived, Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("invalidResp") + xmlReceived, Color.Red, true);
                             return false;
 
                     }
@@ -242,14 +243,14 @@ namespace StatusPolling
             int retryCheckCount = 0;
             while (true)
             {
-                string sCommand = "<Command name=\"getstatus\" timeout=\"" + lastStepCommand + "\" />";
-                string xmlReceived = sendCommand(sCommand, 10);
+                string sCommand = "<Command name=\"getstatus\" timeout=\"" + SessionId + "\" />";
+                string xmlReceived = SendCommand(sCommand, 10);
 
                 if (xmlReceived == null)
                 {
                     if (retryCheckCount > 12)
                     {
-                        GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
+                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_tout"), Color.Red, true);
                         return false;
                     }
                     retryCheckCount++;
@@ -272,22 +273,22 @@ namespace StatusPolling
 
                         case "done":
                             // A "done" reply must carry from, to and version attributes. If any is
-                            // missing, the exception reaches the catch in Execute and the row
+                            // missing, the exception reaches the catch in Run and the row
                             // shows the exception text.
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Success") + " (" + node_.Attributes["from"].Value + " -> " + node_.Attributes["to"].Value + ")", Color.Blue, true);
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalVersion", node_.Attributes["version"].Value, Color.Blue, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Success") + " (" + node_.Attributes["from"].Value + " -> " + node_.Attributes["to"].Value + ")", Color.Blue, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalVersion", node_.Attributes["version"].Value, Color.Blue, true);
                             return true;
 
                         case "error":
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_Err"), Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_Err"), Color.Red, true);
                             return false;
 
                         case "fail":
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("M_FailNoMsg"), Color.Red, true);
                             return false;
 
                         default:
-                            GridUpdater.step2DataGridViewUpdateRowsValue(rowNumber, "LabelLocalResult", LanResource.Locale.GetString("invalidResp") + xmlReceived, Color.Red, true);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, "LabelLocalResult", LanResource.Locale.GetString("invalidResp") + xmlReceived, Color.Red, true);
                             return false;
                     }
                 }

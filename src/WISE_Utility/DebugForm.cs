@@ -47,14 +47,14 @@ namespace WISE_Utility
             Text_ServerEndCertPath.Text = "";
             Text_Query_Result.Text = string.Empty;
             
-            Time_From.MaxDate = DateTime.MaxValue;
-            Time_From.MinDate = DateTime.MinValue;
+            Time_From.MaxDate = DateTimePicker.MaximumDateTime;
+            Time_From.MinDate = DateTimePicker.MinimumDateTime;
             Time_From.Value = DateTime.Now;
 
             m_DefFromDTime = Time_From.Text;
 
-            Time_To.MaxDate = DateTime.MaxValue;
-            Time_To.MinDate = DateTime.MinValue;
+            Time_To.MaxDate = DateTimePicker.MaximumDateTime;
+            Time_To.MinDate = DateTimePicker.MinimumDateTime;
             Time_To.Value = Time_From.Value;
 
             m_DefToDTime = Time_To.Text;

@@ -1,7 +1,6 @@
 namespace WISE_Utility
 {
     using System;
-    using o8okV1NfFM8oUe6hTg;
     using System.Collections;
     using System.Drawing;
     using System.Resources;
@@ -41,13 +40,13 @@ namespace WISE_Utility
 
             // Writes back to the step2 row just appended, so the index must be taken after
             // Rows.Add and excludes the trailing new-row placeholder.
-            currentTask = new DeviceConfigWorker(BlockMutex[0 % Nu735Adapy], this,
+            currentTask = new DeviceConfigWorker(BlockMutex[0 % tab_row], this,
                                                  step2DataGridView.Rows.Count - 1,
                                                  selectedIP,
                                                  "");
             // The config work runs off the UI thread; WaitForTaskThread polls this thread, so
             // taskThread must be assigned before monitorThread starts.
-            taskThread = new Thread(new ThreadStart(currentTask.iYXjChHQ4X));
+            taskThread = new Thread(new ThreadStart(currentTask.Run));
             taskThread.Start();
 
             monitorThread = new Thread(new ThreadStart(WaitForTaskThread));

@@ -19,39 +19,39 @@ namespace WISE_Utility
             {
                 // Stored before any worker starts because WaitForWorkers reads it after all
                 // threads end to choose the cleanup for this action.
-                this.T4J3p0UJK8 = type;
+                this.onCompleted = type;
                 switch (type)
                 {
                     case ACTION.GetDeviceInfo:
-                        this.MAi32a6tLY = new DeviceConfigWorker[this.IP_Table.Count];
+                        this.workers = new DeviceConfigWorker[this.IP_Table.Count];
                         break;
                     case ACTION.Firmware_Update:
-                        this.MAi32a6tLY = new StatusPolling.ActivationWorker[this.IP_Table.Count];
+                        this.workers = new StatusPolling.ActivationWorker[this.IP_Table.Count];
                         break;
                     case ACTION.UI_Update:
-                        this.MAi32a6tLY = new ActivationWorkers.ActivationTask[this.IP_Table.Count];
+                        this.workers = new ActivationWorkers.ActivationTask[this.IP_Table.Count];
                         break;
                     case ACTION.UI_Reset:
-                        this.MAi32a6tLY = new UiResetWorker[this.IP_Table.Count];
+                        this.workers = new UiResetWorker[this.IP_Table.Count];
                         break;
                     case ACTION.RuleUpdate_FormDevice:
-                        this.MAi32a6tLY = new ConfigSync.ConfigSyncTask[this.IP_Table.Count];
+                        this.workers = new ConfigSync.ConfigSyncTask[this.IP_Table.Count];
                         break;
                     case ACTION.RuleUpdate_FormPC:
-                        this.MAi32a6tLY = new WiseInstaller.Activation.ActivationTask[this.IP_Table.Count];
+                        this.workers = new WiseInstaller.Activation.ActivationTask[this.IP_Table.Count];
                         break;
                     case ACTION.RuleBackup:
-                        this.MAi32a6tLY = new RuleBackupWorker[this.IP_Table.Count];
+                        this.workers = new RuleBackupWorker[this.IP_Table.Count];
                         break;
                     case ACTION.RuleDebug:
-                        this.MAi32a6tLY = new RuleDebugWorker[this.IP_Table.Count];
+                        this.workers = new RuleDebugWorker[this.IP_Table.Count];
                         break;
                     default:
                         // Reached only for an ACTION value with no worker type, and the user then
                         // sees only the message prefix because the text is empty.
                         throw new Exception("");
                 }
-                this.hH631RvWX6 = new Thread[this.IP_Table.Count];
+                this.threads = new Thread[this.IP_Table.Count];
                 ICollection o = this.IP_Table.Keys;
                 int[] array = new int[this.IP_Table.Count];
                 o.CopyTo(array, 0);
@@ -70,38 +70,38 @@ namespace WISE_Utility
                         case ACTION.GetDeviceInfo:
                             // Workers share mutexes round-robin by position, so with 3 mutexes,
                             // workers 0, 3 and 6 share BlockMutex[0].
-                            this.MAi32a6tLY[i] = new DeviceConfigWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2);
+                            this.workers[i] = new DeviceConfigWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2);
                             break;
                         case ACTION.Firmware_Update:
-                            this.MAi32a6tLY[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.hcH333OaCo, this.Bwt3Akr7vu);
+                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.serverAddress, this.serverPort);
                             break;
                         case ACTION.UI_Update:
-                            this.MAi32a6tLY[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.OjL3vhZu1X, this.fvR3W1L0ob);
+                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.outputPath, this.statusText);
                             break;
                         case ACTION.UI_Reset:
-                            this.MAi32a6tLY[i] = new UiResetWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2);
+                            this.workers[i] = new UiResetWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2);
                             break;
                         case ACTION.RuleUpdate_FormDevice:
-                            this.MAi32a6tLY[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.yqv3M0w66s, this.Yjo3riEywV);
+                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.sourcePath, this.targetPath);
                             break;
                         case ACTION.RuleUpdate_FormPC:
-                            this.MAi32a6tLY[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.nP33VFhZSS, this.UOM3de1Hbd, this.fifthTabPasswordTextBox.Text);
+                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.keyText, this.fileName, this.passwordBox.Text);
                             break;
                         case ACTION.RuleBackup:
-                            this.MAi32a6tLY[i] = new RuleBackupWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.sixthTabPathTextBox.Text);
+                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.portBox.Text);
                             break;
                         case ACTION.RuleDebug:
-                             this.MAi32a6tLY[i] = new RuleDebugWorker(this.BlockMutex[i % this.Nu735Adapy], this, num, text, text2, this.seventhTabPathTextBox.Text);
+                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.aboutBox.Text);
                             break;
                         default:
                             throw new Exception("");
                     }
                     // Each worker gets its own thread and starts at once, so all devices are
                     // handled in parallel within the mutex sharing above.
-                    this.hH631RvWX6[i] = new Thread(this.MAi32a6tLY[i].Run);
-                    this.hH631RvWX6[i].Start();
+                    this.threads[i] = new Thread(this.workers[i].Run);
+                    this.threads[i].Start();
                 }
-                (this.q7N3wUYGXH = new Thread(this.WaitForWorkers)).Start();
+                (this.readerThread = new Thread(this.WaitForWorkers)).Start();
             }
             catch (Exception e)
             {
@@ -121,7 +121,7 @@ namespace WISE_Utility
                 // must not change in size while workers run.
                 for (int i = 0; i < this.IP_Table.Count; i++)
                 {
-                    if (this.hH631RvWX6[i].IsAlive)
+                    if (this.threads[i].IsAlive)
                     {
                         flag = false;
                         break;
@@ -136,7 +136,7 @@ namespace WISE_Utility
             // Cleanup errors are swallowed so the completion message is still shown.
             try
             {
-                switch (this.T4J3p0UJK8)
+                switch (this.onCompleted)
                 {
                     case ACTION.UI_Update:
                         // The packed project zip is only needed while workers upload it, so it is
@@ -145,15 +145,15 @@ namespace WISE_Utility
                         break;
                     case ACTION.RuleUpdate_FormDevice:
                         {
-                            // These names are built from yqv3M0w66s, the rule file name read from
+                            // These names are built from sourcePath, the rule file name read from
                             // the source device, and must match where the device-copy workers put
                             // those files.
-                            string path = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.yqv3M0w66s + "-dev.json";
+                            string path = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourcePath + "-dev.json";
                             if (File.Exists(path))
                             {
                                 File.Delete(path);
                             }
-                            string path2 = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.yqv3M0w66s + "-rule.zip";
+                            string path2 = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourcePath + "-rule.zip";
                             if (File.Exists(path2))
                             {
                                 File.Delete(path2);
@@ -181,7 +181,7 @@ namespace WISE_Utility
             {
             }
             // Clearing this field marks that no waiter thread is running.
-            this.q7N3wUYGXH = null;
+            this.readerThread = null;
             this.SetRunningState(true);
             // Invoke runs the message box on the UI thread, since this method runs on a background
             // thread.
@@ -201,20 +201,20 @@ namespace WISE_Utility
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.firstTabPathTextBox.Text = openFileDialog.FileName;
+                this.browsePathBox.Text = openFileDialog.FileName;
                 // The full path and the bare file name are kept apart and passed to each firmware
                 // worker.
-                this.hcH333OaCo = openFileDialog.FileName;
-                this.Bwt3Akr7vu = openFileDialog.SafeFileName;
+                this.serverAddress = openFileDialog.FileName;
+                this.serverPort = openFileDialog.SafeFileName;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateFirmware_Click(object o, EventArgs s)
         {
-            // The text box mirrors hcH333OaCo, so an empty box means no firmware file path has
+            // The text box mirrors serverAddress, so an empty box means no firmware file path has
             // been picked.
-            if (this.firstTabPathTextBox.Text == "")
+            if (this.browsePathBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select the required Firmware file !"), Locale.GetString("Notice"));
                 return;
@@ -234,7 +234,7 @@ namespace WISE_Utility
         private void RunRuleAction_Click(object o, EventArgs s)
         {
             // Index 0 and any unlisted index do nothing.
-            switch (this.optionComboBox.SelectedIndex)
+            switch (this.languageComboBox.SelectedIndex)
             {
                 case 1:
                     this.BackupRule();
@@ -262,16 +262,16 @@ namespace WISE_Utility
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.thirdTabInfoTextBox.Text = openFileDialog.FileName;
-                this.IYE3cO8rUS = openFileDialog.FileName;
-                this.o9q3jpeHjd = openFileDialog.SafeFileName;
+                this.logPathBox.Text = openFileDialog.FileName;
+                this.userName = openFileDialog.FileName;
+                this.inputText = openFileDialog.SafeFileName;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateUi_Click(object o, EventArgs s)
         {
-            if (this.thirdTabInfoTextBox.Text == "")
+            if (this.logPathBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a valid project file!"), Locale.GetString("Notice"));
                 return;
@@ -316,14 +316,14 @@ namespace WISE_Utility
             string text3 = text + "\\config";
             // The zip name holds only the current millisecond, 0 to 999, for example "tmp437.zip"
             // in the working directory.
-            this.fvR3W1L0ob = "tmp" + DateTime.Now.Millisecond.ToString() + ".zip";
+            this.statusText = "tmp" + DateTime.Now.Millisecond.ToString() + ".zip";
             // This full path is what DeletePackedProject removes, and it must point to the file
             // that Save writes below.
-            this.OjL3vhZu1X = Directory.GetCurrentDirectory() + "\\" + this.fvR3W1L0ob;
+            this.outputPath = Directory.GetCurrentDirectory() + "\\" + this.statusText;
             try
             {
                 Directory.CreateDirectory(text2);
-                File.Copy(this.IYE3cO8rUS, text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                File.Copy(this.userName, text2 + WISE_Utility.Form1.Sl23yDg7E2);
                 // The copy is stamped with the packing time rather than keeping the source file's
                 // times.
                 File.SetCreationTime(text2 + WISE_Utility.Form1.Sl23yDg7E2, DateTime.Now);
@@ -331,13 +331,13 @@ namespace WISE_Utility
                 Directory.CreateDirectory(text3);
                 StreamWriter streamWriter = new StreamWriter(text3 + WISE_Utility.Form1.Ljn3XISQGc);
                 // With no project ID entered, "0000" is written in its place.
-                if (this.thirdTabDetailTextBox.Text == "")
+                if (this.logFilterBox.Text == "")
                 {
                     streamWriter.WriteLine("<CFG><ProID>0000</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
                 }
                 else
                 {
-                    streamWriter.WriteLine("<CFG><ProID>" + this.thirdTabDetailTextBox.Text + "</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
+                    streamWriter.WriteLine("<CFG><ProID>" + this.logFilterBox.Text + "</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
                 }
                 streamWriter.WriteLine("<CFG><PrefixURL>http://files.wise-paas.com:28002</PrefixURL><MaxRetries>2</MaxRetries><Verification>True</Verification><UseWISEAgent>False</UseWISEAgent><EnableFOTA >True</EnableFOTA ></CFG>");
                 // The writer must be closed before zipping so the config text is flushed to disk.
@@ -349,8 +349,8 @@ namespace WISE_Utility
                     // are top-level entries.
                     zipFile.AddDirectory(text);
                     // Save is given a relative name, so the zip lands in the current directory,
-                    // which matches OjL3vhZu1X.
-                    zipFile.Save(this.fvR3W1L0ob);
+                    // which matches outputPath.
+                    zipFile.Save(this.statusText);
                 }
                 if (File.Exists(text2 + WISE_Utility.Form1.Sl23yDg7E2))
                 {
@@ -394,9 +394,9 @@ namespace WISE_Utility
         {
             try
             {
-                if (File.Exists(this.OjL3vhZu1X))
+                if (File.Exists(this.outputPath))
                 {
-                    File.Delete(this.OjL3vhZu1X);
+                    File.Delete(this.outputPath);
                 }
             }
             catch
@@ -407,8 +407,8 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SelectDevice_Click(object o, EventArgs s)
         {
-            this.Bqo36wFshM.set_list_data(this.get_ip_list(), this.fourthTabPathTextBox);
-            this.Bqo36wFshM.ShowDialog();
+            this.selectIpForm.set_list_data(this.get_ip_list(), this.ipBox);
+            this.selectIpForm.ShowDialog();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -458,7 +458,7 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateRuleFromDevice()
         {
-            if (this.fourthTabPathTextBox.Text == "")
+            if (this.ipBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a data row!"), Locale.GetString("Notice"));
                 return;
@@ -473,7 +473,7 @@ namespace WISE_Utility
             // The same index is applied to the key list and to PW_Table's value list, so all three
             // lists must enumerate in matching order, and the text box must hold an IP that is
             // present in IP_Table.
-            int index = arrayList2.IndexOf(this.fourthTabPathTextBox.Text);
+            int index = arrayList2.IndexOf(this.ipBox.Text);
             // With a single entry, removing the source device would leave no target device for
             // DO_Action.
             if (this.IP_Table.Count == 1)
@@ -490,14 +490,14 @@ namespace WISE_Utility
             if (this.ImportForm.isImportSettingOK)
             {
                 // Remembered so FetchSourceRule can remove this same key from both tables.
-                this.Btj395BjMi = Convert.ToInt16(arrayList[index]);
-                this.rbm3sLbeqZ = new Engine.WorkerState(null, this, this.Btj395BjMi, Convert.ToString(arrayList2[index]), Convert.ToString(arrayList3[index]));
-                // Must run before DO_Action so the source is out of the tables and yqv3M0w66s
+                this.retryCount = Convert.ToInt16(arrayList[index]);
+                this.engineState = new Engine.WorkerState(null, this, this.retryCount, Convert.ToString(arrayList2[index]), Convert.ToString(arrayList3[index]));
+                // Must run before DO_Action so the source is out of the tables and sourcePath
                 // holds the rule file name.
                 this.FetchSourceRule();
                 // The source device's password, handed to every ConfigSyncTask as the login for
                 // the source.
-                this.Yjo3riEywV = Convert.ToString(arrayList3[index]);
+                this.targetPath = Convert.ToString(arrayList3[index]);
                 this.DO_Action(ACTION.RuleUpdate_FormDevice);
                 return;
             }
@@ -507,12 +507,12 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void FetchSourceRule()
         {
-            this.yqv3M0w66s = this.rbm3sLbeqZ.GetRuleFileName();
+            this.sourcePath = this.engineState.GetRuleFileName();
             // The source device is removed from both tables here, before DO_Action builds its
             // workers, so the rule is copied only to the other devices.
-            this.IP_Table.Remove(this.Btj395BjMi);
-            this.PW_Table.Remove(this.Btj395BjMi);
-            if (this.yqv3M0w66s == null)
+            this.IP_Table.Remove(this.retryCount);
+            this.PW_Table.Remove(this.retryCount);
+            if (this.sourcePath == null)
             {
                 this.SetRunningState(true);
             }
@@ -527,23 +527,23 @@ namespace WISE_Utility
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.fifthTabPathTextBox.Text = openFileDialog.FileName;
-                this.nP33VFhZSS = openFileDialog.FileName;
-                this.UOM3de1Hbd = openFileDialog.SafeFileName;
+                this.passwordConfirmBox.Text = openFileDialog.FileName;
+                this.keyText = openFileDialog.FileName;
+                this.fileName = openFileDialog.SafeFileName;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateRuleFromPC()
         {
-            if (this.fifthTabPathTextBox.Text == "")
+            if (this.passwordConfirmBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select WISE-studio path!"), Locale.GetString("Notice"));
                 return;
             }
             // The value in this box is passed to each ActivationTask as its last argument, so an
             // empty value stops the run here.
-            if (this.fifthTabPasswordTextBox.Text == "")
+            if (this.passwordBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a project database!"), Locale.GetString("Notice"));
                 return;
@@ -570,14 +570,14 @@ namespace WISE_Utility
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                this.sixthTabPathTextBox.Text = folderBrowserDialog.SelectedPath;
+                this.portBox.Text = folderBrowserDialog.SelectedPath;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BackupRule()
         {
-            if (this.sixthTabPathTextBox.Text == "")
+            if (this.portBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a path!"), Locale.GetString("Notice"));
                 return;
@@ -597,14 +597,14 @@ namespace WISE_Utility
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                this.seventhTabPathTextBox.Text = folderBrowserDialog.SelectedPath;
+                this.aboutBox.Text = folderBrowserDialog.SelectedPath;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void DebugRule()
         {
-            if (this.seventhTabPathTextBox.Text == "")
+            if (this.aboutBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a path!"), Locale.GetString("Notice"));
                 return;
@@ -711,10 +711,10 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
-            // components2 is disposed only on an explicit Dispose, not from a finalizer.
-            if (disposing && this.components2 != null)
+            // components is disposed only on an explicit Dispose, not from a finalizer.
+            if (disposing && this.components != null)
             {
-                this.components2.Dispose();
+                this.components.Dispose();
             }
             base.Dispose(disposing);
         }

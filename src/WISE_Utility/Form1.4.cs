@@ -342,7 +342,7 @@ namespace WISE_Utility
             this.step2DataGridView.Size = new System.Drawing.Size(951, 227);
             this.step2DataGridView.TabIndex = 10;
             this.step2DataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnStep2CellClick);
-            this.step2DataGridView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.OnStep2MouseClick);
+            this.step2DataGridView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.step2DataGridView_MouseClick);
             // 
             // actionColumn
             // 
@@ -492,7 +492,7 @@ namespace WISE_Utility
             this.browseButton.TabIndex = 2;
             this.browseButton.Text = global::Resources2.StringTable.GetString(38060);
             this.browseButton.UseVisualStyleBackColor = true;
-            this.browseButton.Click += new System.EventHandler(this.OnBrowseClick);
+            this.browseButton.Click += new System.EventHandler(this.BrowseFirmware_Click);
             // 
             // browsePathBox
             // 
@@ -526,7 +526,7 @@ namespace WISE_Utility
             this.applyButton.Tag = global::Resources2.StringTable.GetString(38240);
             this.applyButton.Text = global::Resources2.StringTable.GetString(38254);
             this.applyButton.UseVisualStyleBackColor = true;
-            this.applyButton.Click += new System.EventHandler(this.OnApplyClick);
+            this.applyButton.Click += new System.EventHandler(this.UpdateFirmware_Click);
             // 
             // modeTabPage
             // 
@@ -578,7 +578,7 @@ namespace WISE_Utility
             this.applyButton2.TabIndex = 3;
             this.applyButton2.Text = global::Resources2.StringTable.GetString(38726);
             this.applyButton2.UseVisualStyleBackColor = true;
-            this.applyButton2.Click += new System.EventHandler(this.OnApply2Click);
+            this.applyButton2.Click += new System.EventHandler(this.RunRuleAction_Click);
             // 
             // logTab
             // 
@@ -635,7 +635,7 @@ namespace WISE_Utility
             this.clearLogButton.Tag = global::Resources2.StringTable.GetString(38950);
             this.clearLogButton.Text = global::Resources2.StringTable.GetString(38964);
             this.clearLogButton.UseVisualStyleBackColor = true;
-            this.clearLogButton.Click += new System.EventHandler(this.OnClearLogClick);
+            this.clearLogButton.Click += new System.EventHandler(this.ResetUi_Click);
             // 
             // exportLogButton
             // 
@@ -647,7 +647,7 @@ namespace WISE_Utility
             this.exportLogButton.Tag = global::Resources2.StringTable.GetString(39008);
             this.exportLogButton.Text = global::Resources2.StringTable.GetString(39022);
             this.exportLogButton.UseVisualStyleBackColor = true;
-            this.exportLogButton.Click += new System.EventHandler(this.OnExportLogClick);
+            this.exportLogButton.Click += new System.EventHandler(this.UpdateUi_Click);
             // 
             // exportLabel
             // 
@@ -668,7 +668,7 @@ namespace WISE_Utility
             this.refreshButton.TabIndex = 4;
             this.refreshButton.Text = global::Resources2.StringTable.GetString(39204);
             this.refreshButton.UseVisualStyleBackColor = true;
-            this.refreshButton.Click += new System.EventHandler(this.OnRefreshClick);
+            this.refreshButton.Click += new System.EventHandler(this.BrowseProject_Click);
             // 
             // refreshLabel
             // 
@@ -721,7 +721,7 @@ namespace WISE_Utility
             this.ipButton.TabIndex = 5;
             this.ipButton.Text = global::Resources2.StringTable.GetString(39414);
             this.ipButton.UseVisualStyleBackColor = true;
-            this.ipButton.Click += new System.EventHandler(this.OnIpButtonClick);
+            this.ipButton.Click += new System.EventHandler(this.SelectDevice_Click);
             // 
             // ipBox
             // 
@@ -803,7 +803,7 @@ namespace WISE_Utility
             this.passwordButton.TabIndex = 11;
             this.passwordButton.Text = global::Resources2.StringTable.GetString(39820);
             this.passwordButton.UseVisualStyleBackColor = true;
-            this.passwordButton.Click += new System.EventHandler(this.OnPasswordButtonClick);
+            this.passwordButton.Click += new System.EventHandler(this.BrowseStudio_Click);
             // 
             // passwordConfirmBox
             // 
@@ -874,7 +874,7 @@ namespace WISE_Utility
             this.portButton.TabIndex = 11;
             this.portButton.Text = global::Resources2.StringTable.GetString(40174);
             this.portButton.UseVisualStyleBackColor = true;
-            this.portButton.Click += new System.EventHandler(this.OnPortButtonClick);
+            this.portButton.Click += new System.EventHandler(this.BrowseBackupFolder_Click);
             // 
             // portBox
             // 
@@ -927,7 +927,7 @@ namespace WISE_Utility
             this.aboutButton.TabIndex = 11;
             this.aboutButton.Text = global::Resources2.StringTable.GetString(40406);
             this.aboutButton.UseVisualStyleBackColor = true;
-            this.aboutButton.Click += new System.EventHandler(this.OnAboutButtonClick);
+            this.aboutButton.Click += new System.EventHandler(this.BrowseDebugFolder_Click);
             // 
             // aboutBox
             // 
@@ -1057,8 +1057,8 @@ namespace WISE_Utility
             this.step1DataGridView.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.step1DataGridView.Size = new System.Drawing.Size(951, 227);
             this.step1DataGridView.TabIndex = 44;
-            this.step1DataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.OnStep1CellClick);
-            this.step1DataGridView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.OnStep1MouseClick);
+            this.step1DataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.step1DataGridViewDoubleClicked);
+            this.step1DataGridView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.step1DataGridView_MouseClick);
             // 
             // removeColumn
             // 

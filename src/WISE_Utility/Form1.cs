@@ -27,9 +27,6 @@ namespace WISE_Utility
         string keyText;
         string fileName;
 
-        private static string Password;
-        private static string PasswordHint;
-        private static string Prefix;
         AboutForm aboutForm = new AboutForm();
         SelectIPForm selectIpForm = new SelectIPForm();
 
@@ -65,7 +62,7 @@ namespace WISE_Utility
         private PictureBox logoPictureBox;
         private Label titleLabel;
         private Panel secondPanel;
-        private PictureBox secondPictureBox;
+        private PictureBox secondPanelPictureBox;
         private Label hintLabel;
         private Button runButton;
         private DataGridViewButtonColumn actionColumn;
@@ -132,7 +129,7 @@ namespace WISE_Utility
         private Button aboutButton;
         private TextBox aboutBox;
         private Label aboutLabel;
-        private ToolTip extraToolTip;
+        private ToolTip passwordToolTip;
 
 
         public Form1()
@@ -158,7 +155,7 @@ namespace WISE_Utility
             step2DataGridView.RowsAdded += this.OnStep2RowsAdded;
 
             step2DataGridView.RowsRemoved += this.OnStep2RowsRemoved;
-            step2DataGridView.Columns[step2_password].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
+            step2DataGridView.Columns[pathColumn.Name].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
 
             // One mutex is created per entry of tab_row, which is 5.
             BlockMutex = new Mutex[tab_row];
@@ -395,10 +392,10 @@ namespace WISE_Utility
                     string value = Convert.ToString(((XmlElement)language_setting_node).GetAttributeNode("sel").Value);
                     switch (value)
                     {
-                        case "Traditional_Chinese":
+                        case "zh_TW":
                             LanResource.Locale.Current_Lan = LanResource.Locale.Language.zh_TW;
                             break;
-                        case "Simple_Chinese":
+                        case "zh_SC":
                             LanResource.Locale.Current_Lan = LanResource.Locale.Language.zh_SC;
                             break;
                         default:

@@ -8,6 +8,11 @@ namespace lib
     public class UdpHelper
     {
         public static string DeviceName = @"NexusCore";
+        /// <summary>
+        /// Where the search is sent: the UDP_SEARCH_ADDRESS environment setting, or the broadcast
+        /// address when it is not set.
+        /// </summary>
+        public static string SearchAddress = System.Environment.GetEnvironmentVariable("UDP_SEARCH_ADDRESS") ?? "255.255.255.255";
         public static List<string> U_Name = new List<string>();
         public static List<string> U_Alias = new List<string>();
         public static List<string> ScanIps = new List<string>();
@@ -49,7 +54,7 @@ namespace lib
                 UdpSearcher.USearch_SetOptions(3000UL, 0, DeviceName);
                 Thread.Sleep(100);
 
-                num3 = UdpSearcher.USearch_BroadcastStart("255.255.255.255", 57188, "UDP SEARCH address");
+                num3 = UdpSearcher.USearch_BroadcastStart(SearchAddress, 57188, "UDP SEARCH address");
                 if (num3 < 0)
                 {
                     if (num3 == -1)

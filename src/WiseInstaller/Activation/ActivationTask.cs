@@ -6,6 +6,7 @@ using System.Xml;
 using Resources2;
 using TaskCore;
 using WISE_Utility;
+using LanResource = WISE_Utility.LanResource;
 
 namespace WiseInstaller.Activation
 {
