@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Ionic.Zip;
 using WISE_Utility.LanResource;
 using Xunit;
 
@@ -196,6 +198,46 @@ namespace WISE_Utility.Tests
             RunAsWorker(new WiseInstaller.Activation.ActivationTask(mutex, app.Form, 0, "127.0.0.2", "admin", zip, "firmware.bin", "project.db"));
 
             Assert.Empty(app.Device("127.0.0.2").Sessions);
+        }
+
+        [Fact]
+        public void UiProject_IsPackedWithItsIdIntoAPasswordZip()
+        {
+            string previous = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(AppFixture.TempFolder());
+            try
+            {
+                File.WriteAllText("screens.prj", "project");
+                string zip = app.OnUi(() =>
+                {
+                    // What BrowseProject_Click and the project ID box leave for UpdateUi_Click.
+                    AppFixture.Field<TextBox>(app.Form, "logFilterBox").Text = "1234";
+                    typeof(Form1).GetField("userName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app.Form, Path.GetFullPath("screens.prj"));
+                    Assert.True((bool)AppFixture.Call(app.Form, "PackProject"));
+                    return AppFixture.Field<string>(app.Form, "outputPath");
+                });
+
+                using (ZipFile package = ZipFile.Read(zip))
+                {
+                    Assert.Equal("project", Extract(package, "prjfiles/project.prj", "prjpack"));
+                    Assert.Contains("<ProID>1234</ProID>", Extract(package, "config/config.xml", "prjpack"));
+                    Assert.Throws<BadPasswordException>(() => Extract(package, "config/config.xml", "other"));
+                }
+                Assert.Empty(Directory.GetDirectories("."));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(previous);
+            }
+        }
+
+        static string Extract(ZipFile package, string entry, string password)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                package[entry].ExtractWithPassword(stream, password);
+                return System.Text.Encoding.UTF8.GetString(stream.ToArray());
+            }
         }
     }
 }
