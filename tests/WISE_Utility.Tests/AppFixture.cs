@@ -107,13 +107,17 @@ namespace WISE_Utility.Tests
         {
             string folder = Path.Combine(Path.GetTempPath(), "wu-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
+            tempFolders.Add(folder);
             return folder;
         }
+
+        static readonly System.Collections.Generic.List<string> tempFolders = new System.Collections.Generic.List<string>();
 
         public void Dispose()
         {
             OnUi(() => Form.Close());
             Devices.Stop();
+            tempFolders.ForEach(folder => Directory.Delete(folder, true));
         }
     }
 
