@@ -6,6 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Text;
+using Newtonsoft.Json.Linq;
 
 namespace DeviceStandIn
 {
@@ -18,10 +19,10 @@ namespace DeviceStandIn
             Name = name; Alias = alias; IP = ip; Mac = mac; Model = model;
             var now = DateTime.Now;
             LogStart = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, now.Second).AddMinutes(-30);
-            RuleZip = MakeZip("rule.json", Json.Obj(("module", Json.Str(name)),
-                ("rule", Json.Obj(("name", Json.Str("rule1")), ("if", Json.Str("DI0 == 1")), ("then", Json.Str("DO0 = 1"))))));
+            RuleZip = MakeZip("rule.json", new JObject(new JProperty("module", name),
+                new JProperty("rule", new JObject(new JProperty("name", "rule1"), new JProperty("if", "DI0 == 1"), new JProperty("then", "DO0 = 1")))).ToString());
             DebugLogZip = MakeZip("debug.log", string.Join("\n", Enumerable.Range(0, 3).Select(i =>
-                $"{Json.Time(LogTime(i))} {name} debug line {i + 1}")) + "\n");
+                $"{Time(LogTime(i))} {name} debug line {i + 1}")) + "\n");
         }
 
         public string Name { get; set; }
@@ -60,6 +61,8 @@ namespace DeviceStandIn
 
         public DateTime LogTime(int line) => LogStart.AddMinutes(10 * line);
 
+        public static string Time(DateTime t) => t.ToString("yyyy-MM-dd HH:mm:ss");
+
         public static byte[] MakeZip(string entryName, string text)
         {
             using (var ms = new MemoryStream())
@@ -70,24 +73,5 @@ namespace DeviceStandIn
                 return ms.ToArray();
             }
         }
-    }
-
-    /// <summary>Tiny JSON writer, enough for the flat replies the devices give.</summary>
-    internal static class Json
-    {
-        public static string Str(string s)
-        {
-            if (s == null) return "null";
-            var sb = new StringBuilder("\"");
-            foreach (char c in s)
-                if (c == '"' || c == '\\') sb.Append('\\').Append(c);
-                else if (c < ' ') sb.AppendFormat("\\u{0:x4}", (int)c);
-                else sb.Append(c);
-            return sb.Append('"').ToString();
-        }
-        public static string Obj(params (string Key, string Raw)[] props) =>
-            "{" + string.Join(",", props.Select(p => Str(p.Key) + ":" + p.Raw)) + "}";
-        public static string Arr(IEnumerable<string> raws) => "[" + string.Join(",", raws) + "]";
-        public static string Time(DateTime t) => t.ToString("yyyy-MM-dd HH:mm:ss");
     }
 }

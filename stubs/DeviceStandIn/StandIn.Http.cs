@@ -11,6 +11,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
+using Newtonsoft.Json.Linq;
 
 namespace DeviceStandIn
 {
@@ -177,8 +178,8 @@ namespace DeviceStandIn
             {
                 if (!HasSession(m, session)) return Text(TextType, "Forbidden", 403);
                 if (file == "dev.json")
-                    return Text(JsonType, Json.Obj(("name", Json.Str(m.Name)), ("model", Json.Str(m.Model)),
-                        ("version", Json.Str(m.FirmwareVersion)), ("mac", Json.Str(m.Mac))));
+                    return Text(JsonType, new JObject(new JProperty("name", m.Name), new JProperty("model", m.Model),
+                        new JProperty("version", m.FirmwareVersion), new JProperty("mac", m.Mac)).ToString());
                 if (file == "rule.zip" && m.RuleZip != null) return (200, ZipType, m.RuleZip);
                 return Text(TextType, "Not Found", 404);
             }
@@ -191,28 +192,32 @@ namespace DeviceStandIn
                 if (!IsRoot(m, user, pw)) return "{\"success\":\"false\",\"ErrMsg\":\"password\"}";
                 if (!LogTables.Contains(table)) return "{\"success\":\"false\",\"ErrMsg\":\"table\"}";
                 int seed = m.Mac.Sum(c => c) % 100;
-                var rows = Enumerable.Range(0, 3).Select(i =>
+                var rows = new JArray(Enumerable.Range(0, 3).Select(i =>
                 {
-                    var time = ("time", Json.Str(Json.Time(m.LogTime(i))));
+                    var row = new JObject(new JProperty("time", Module.Time(m.LogTime(i))));
                     switch (table)
                     {
-                        case "event_log": return Json.Obj(time, ("event", Json.Str($"{m.Name} event {i + 1}")));
+                        case "event_log": row["event"] = $"{m.Name} event {i + 1}"; break;
                         case "modif_log":
                             var items = new[] { ("Alias", m.Alias), ("IP", m.IP), ("FirmwareVersion", m.FirmwareVersion) };
-                            return Json.Obj(time, ("item", Json.Str(items[i].Item1)), ("value", Json.Str(items[i].Item2)));
-                        case "logcat": return Json.Obj(time, ("line", Json.Str($"{m.Model} {m.FirmwareVersion} log line {i + 1}")));
+                            row["item"] = items[i].Item1;
+                            row["value"] = items[i].Item2;
+                            break;
+                        case "logcat": row["line"] = $"{m.Model} {m.FirmwareVersion} log line {i + 1}"; break;
                         default:
-                            int value = table.Contains("di_log") ? i % 2 : seed + 10 * i;
-                            return Json.Obj(time, ("channel", i.ToString()), ("value", value.ToString()));
+                            row["channel"] = i;
+                            row["value"] = table.Contains("di_log") ? i % 2 : seed + 10 * i;
+                            break;
                     }
-                });
-                var data = new List<(string, string)> { ("table", Json.Str(table)), ("rows", Json.Arr(rows)) };
+                    return row;
+                }));
+                var data = new JObject(new JProperty("table", table), new JProperty("rows", rows));
                 if (table == "event_log")
                 {
-                    data.Add(("from_date", Json.Str(Json.Time(m.LogTime(0)))));
-                    data.Add(("to_date", Json.Str(Json.Time(m.LogTime(2)))));
+                    data["from_date"] = Module.Time(m.LogTime(0));
+                    data["to_date"] = Module.Time(m.LogTime(2));
                 }
-                return Json.Obj(("success", Json.Str("true")), ("data", Json.Obj(data.ToArray())));
+                return new JObject(new JProperty("success", "true"), new JProperty("data", data)).ToString();
             }
         }
     }

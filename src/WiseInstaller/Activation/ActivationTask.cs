@@ -639,7 +639,6 @@ namespace WiseInstaller.Activation
       private string configFilePath;
       private string configFileName;
       private string configType;
-      private string command;
       private XmlDocument configDocument;
       private int importAll;
       private int importName;
