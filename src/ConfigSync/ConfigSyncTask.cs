@@ -487,9 +487,9 @@ namespace ConfigSync
             
             if (GridUpdater.ImportForm.item_certificates)
             {
-                // Added only when the certificates checkbox is ticked. It relies on
-                // QueryImportItems having set certificateName earlier in this run.
-                ele.SetAttribute(Resources2.StringTable.SawvYmGoRk(20592), certificateName.ToString());
+                // Added only when the certificates checkbox is ticked. It is empty when
+                // QueryImportItems uploaded no certificate in this run.
+                ele.SetAttribute(Resources2.StringTable.SawvYmGoRk(20592), certificateName ?? string.Empty);
             }
             doc.AppendChild(ele);
             

@@ -43,7 +43,7 @@ namespace WISE_Utility
         private void InitForm()
         {
             CB_Query_Select.SelectedIndex = 0;
-            this.Text = "IDS_Debug" + Nickname + " (" + IP + ")";
+            this.Text = LanResource.Locale.GetString("IDS_Debug") + Nickname + " (" + IP + ")";
             Text_ServerEndCertPath.Text = "";
             Text_Query_Result.Text = string.Empty;
             
@@ -174,7 +174,7 @@ namespace WISE_Utility
                     break;
             }
             url = @"http://" + IP + @"/cgi-bin/debug_query.cgi" + @"?userID=" + ID + @"&userPW=" + PWD + @"&lang=to_php&table=" + table;
-            string bufStr = Do_Query_Get_AddTimeout(url, 1000);
+            string bufStr = Do_Query_Get_AddTimeout(url, 1);
             Text_Query_Result.Text = bufStr;
 
             try
@@ -373,15 +373,23 @@ namespace WISE_Utility
                 if (dbFileData.Length > 1 && dbFileData[0] == 0x50 && dbFileData[1] == 0x4B)
                 {
                     //Got ZIP file
-                    string bufFolder = Text_ServerEndCertPath.Text + @"\wise4618_logs\";
-                    Directory.CreateDirectory(bufFolder);
-                    string fileName = string.Format(@"Debug_{0}.zip", System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
-                    StreamWriter bufSw = new StreamWriter(bufFolder + fileName, false);
-                    bufSw.BaseStream.Write(dbFileData, 0, dbFileData.Length);
-                    bufSw.Close();
-                    bufStr1 = @"<JSON>{""retVal"":{ ""success"":true,""filename"":""" + fileName + @""" }}</JSON>";
+                    try
+                    {
+                        string bufFolder = (string)this.Invoke(new Func<string>(() => Text_ServerEndCertPath.Text)) + @"\wise4618_logs\";
+                        Directory.CreateDirectory(bufFolder);
+                        string fileName = string.Format(@"Debug_{0}.zip", System.DateTime.Now.ToString("yyyyMMdd-HHmmss"));
+                        StreamWriter bufSw = new StreamWriter(bufFolder + fileName, false);
+                        bufSw.BaseStream.Write(dbFileData, 0, dbFileData.Length);
+                        bufSw.Close();
+                        bufStr1 = @"<JSON>{""retVal"":{ ""success"":true,""filename"":""" + fileName + @""" }}</JSON>";
 
-                    bufStr1 = @"{'success':true,'results':'" + bufStr1 + "'}";
+                        bufStr1 = @"{'success':true,'results':'" + bufStr1 + "'}";
+                    }
+                    catch (Exception Err)
+                    {
+                        // A folder that cannot be written is reported like a failed download.
+                        bufStr1 = @"<JSON>{""retVal"":{ ""success"":false,""ErrMsg"":""" + Err.Message + @""" }}}</JSON>";
+                    }
                 }
                 else
                 {

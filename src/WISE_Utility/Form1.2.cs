@@ -43,7 +43,7 @@ namespace WISE_Utility
             currentTask = new DeviceConfigWorker(BlockMutex[0 % tab_row], this,
                                                  step2DataGridView.Rows.Count - 1,
                                                  selectedIP,
-                                                 "");
+                                                 InputPasswordForm.password);
             // The config work runs off the UI thread; WaitForTaskThread polls this thread, so
             // taskThread must be assigned before monitorThread starts.
             taskThread = new Thread(new ThreadStart(currentTask.Run));

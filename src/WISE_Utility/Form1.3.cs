@@ -106,6 +106,7 @@ namespace WISE_Utility
             catch (Exception e)
             {
                 ShowMessage(Locale.GetString("Execution Fail → ") + e.Message, Locale.GetString("System"));
+                this.SetRunningState(true);
             }
         }
 
@@ -471,9 +472,14 @@ namespace WISE_Utility
             ArrayList arrayList2 = new ArrayList(this.IP_Table.Values);
             ArrayList arrayList3 = new ArrayList(this.PW_Table.Values);
             // The same index is applied to the key list and to PW_Table's value list, so all three
-            // lists must enumerate in matching order, and the text box must hold an IP that is
-            // present in IP_Table.
+            // lists must enumerate in matching order. An IP no longer in IP_Table is reported like
+            // an empty choice.
             int index = arrayList2.IndexOf(this.ipBox.Text);
+            if (index < 0)
+            {
+                MessageBox.Show(Locale.GetString("Please select a data row!"), Locale.GetString("Notice"));
+                return;
+            }
             // With a single entry, removing the source device would leave no target device for
             // DO_Action.
             if (this.IP_Table.Count == 1)
@@ -495,6 +501,10 @@ namespace WISE_Utility
                 // Must run before DO_Action so the source is out of the tables and sourcePath
                 // holds the rule file name.
                 this.FetchSourceRule();
+                if (this.sourcePath == null)
+                {
+                    return;
+                }
                 // The source device's password, handed to every ConfigSyncTask as the login for
                 // the source.
                 this.targetPath = Convert.ToString(arrayList3[index]);
@@ -670,7 +680,7 @@ namespace WISE_Utility
         private void GridContextMenu_ItemClicked(object o, ToolStripItemClickedEventArgs s)
         {
             DataGridView dataGridView = ((ContextMenuStrip)o).SourceControl as DataGridView;
-            if (s.ClickedItem.Text == "View All" && dataGridView.SelectedRows.Count == 1)
+            if (s.ClickedItem.Text == "Update Rule - From Firmware" && dataGridView.SelectedRows.Count == 1)
             {
                 int index = dataGridView.SelectedRows[0].Index;
                 // Ignored while step1DataGridViewLocked is set. A password must be entered before

@@ -228,9 +228,7 @@ namespace WISE_Utility
                 //与新增的那行不比较 
                 if (step2DataGridView.Rows.Count - 1 != 1 && item.Index != step2DataGridView.Rows.Count - 1 && item.Index != s.RowIndex)
                 {
-                    // Every other saved row is expected to hold a non-null MAC here, otherwise
-                    // ToString throws.
-                    if (item.Cells["Step2_MAC"].Value.ToString() == step2DataGridView.Rows[s.RowIndex].Cells["Step2_MAC"].Value.ToString())
+                    if (Convert.ToString(item.Cells["Step2_MAC"].Value) == step2DataGridView.Rows[s.RowIndex].Cells["Step2_MAC"].Value.ToString())
                     {
                         step2DataGridView.Rows[s.RowIndex].Cells["Step2_MAC"].Style.BackColor = Color.LightPink;
                         System.Windows.Forms.MessageBox.Show(String.Format(Resources2.StringTable.Get(31988), LanResource.Locale.GetString("Step1DataGridView_Tip"), LanResource.Locale.GetString("Message_SecondChecked_Repeat"), s.RowIndex + 1), LanResource.Locale.GetString("Error_Title"));
@@ -248,10 +246,10 @@ namespace WISE_Utility
             this.InputPasswordForm.ShowDialog();
             if (this.InputPasswordForm.isInputPasswordOK)
             {
-                step2DataGridViewUpdateRowsValue(step2DataGridView.Rows.Count - 1, Resources2.StringTable.Get(32140), this.InputPasswordForm.password, Color.Black, false);
+                step2DataGridViewUpdateRowsValue(s.RowIndex, Resources2.StringTable.Get(32140), this.InputPasswordForm.password, Color.Black, false);
             }
             // The worker always takes the first mutex, since 0 modulo any count is 0.
-            currentTask = new DeviceConfigWorker(BlockMutex[0 % tab_row], this, step2DataGridView.Rows.Count - 1, step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32172)].Value.ToString(), "");
+            currentTask = new DeviceConfigWorker(BlockMutex[0 % tab_row], this, s.RowIndex, step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32172)].Value.ToString(), Convert.ToString(step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32140)].Value));
             taskThread = new Thread(new ThreadStart(currentTask.Run));
             taskThread.Start();
             // A second thread waits on the job thread so the UI thread is never blocked by the
@@ -263,9 +261,9 @@ namespace WISE_Utility
 
         void OnStep2RowsRemoved(object o, DataGridViewRowsRemovedEventArgs s)
         {           
-            // Renumbering runs from the end to the start and covers every row including the
-            // placeholder, giving numbers 1..RowCount.
-            for (int i = step2DataGridView.RowCount - 1; i >=0; --i)
+            // Renumbering runs from the end to the start and, like the add handler, leaves the
+            // placeholder unnumbered.
+            for (int i = step2DataGridView.RowCount - (step2DataGridView.AllowUserToAddRows ? 2 : 1); i >=0; --i)
             {
                 step2DataGridView.Rows[i].Cells["Step2_Number"].Value = i + 1;
             }

@@ -412,11 +412,16 @@ namespace WISE_Utility
                 switch(CultureString)
                 {
                     case "zh-TW":
+                    case "zh-HK":
+                    case "zh-MO":
+                    case "zh-Hant":
                     case "zh-CHT":
                         LanResource.Locale.Current_Lan = LanResource.Locale.Language.zh_TW;
                         break;
                     case "zh-CHS":
                     case "zh-CN":
+                    case "zh-SG":
+                    case "zh-Hans":
                         LanResource.Locale.Current_Lan = LanResource.Locale.Language.zh_SC;
                         break;
                     default:

@@ -139,8 +139,7 @@ namespace WISE_Utility
             "Root CA file",
             "Switch key file",
             "Switch certificate file",
-            "Switch public key file",
-            "Select the item(s) you want to import or export"});
+            "Switch public key file"});
             this.listBox_certFile.Location = new System.Drawing.Point(15, 234);
             this.listBox_certFile.Name = "listBox_certFile";
             this.listBox_certFile.Size = new System.Drawing.Size(347, 124);

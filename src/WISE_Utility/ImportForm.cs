@@ -132,9 +132,7 @@ namespace WISE_Utility
             this.listBox_certFile.Items.Insert(1, LanResource.Locale.GetString("IDS_String290"));    //Switch key file
             this.listBox_certFile.Items.Insert(2, LanResource.Locale.GetString("IDS_String291"));    //Switch certificate file
             this.listBox_certFile.Items.Insert(3, LanResource.Locale.GetString("IDS_String292"));    //Switch public key file
-            this.listBox_certFile.Items.Insert(4, LanResource.Locale.GetString("IDS_String279"));    //Select the item(s) you want to import or export
-            // This key is also used for the DDNS entry above, so both show the same text.
-            this.button_ok.Text = LanResource.Locale.GetString("IDS_String288");      //OK
+            this.button_ok.Text = LanResource.Locale.GetString("Btn_OK");      //OK
             this.button_cancel.Text = LanResource.Locale.GetString("IDS_String323");  //Cancel
             this.toolStripStatusLabel.Text = LanResource.Locale.GetString("IDS_String293");  //Press ESC to cancel or Enter to OK
         }
@@ -148,7 +146,7 @@ namespace WISE_Utility
             s.DrawBackground();
             s.DrawFocusRectangle();
             // s.Index is -1 when the list is empty, which would throw here.
-            s.Graphics.DrawString(listBox_certFile.Items[s.Index].ToString(), s.Font, new SolidBrush(Color.Black), s.Bounds);
+            s.Graphics.DrawString(listBox_certFile.Items[s.Index].ToString(), s.Font, Brushes.Black, s.Bounds);
         }
 
         /// <summary>
@@ -190,6 +188,7 @@ namespace WISE_Utility
                 this.cert_fullPath = openFileDialog.FileName;
                 this.cert_fileName = openFileDialog.SafeFileName;
             }
+            openFileDialog.Dispose();
         }
 
         /// <summary>

@@ -281,15 +281,17 @@ namespace lib
                     // receive the broadcast; a failing interface is skipped.
                     foreach (string str in strArray)
                     {
+                        Socket socket = null;
                         try
                         {
                             IPEndPoint localEP = new IPEndPoint(IPAddress.Parse(str), 0);
-                            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                            socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                             socket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
                             socket.ReceiveTimeout = 100;
                             socket.Bind(localEP);
-                            // Each iteration replaces the client, so only the last one is kept for
-                            // USearch_BroadcastStop to close.
+                            // Each iteration closes and replaces the client, so only the last one is
+                            // kept for USearch_BroadcastStop to close.
+                            udpClient_Send?.Close();
                             udpClient_Send = new UdpClient();
                             udpClient_Send.Client = socket;
                             udpClient_Send.EnableBroadcast = true;
@@ -297,6 +299,7 @@ namespace lib
                         }
                         catch (Exception)
                         {
+                            socket?.Close();
                         }
                     }
                     _is_search_end = false;
@@ -438,22 +441,25 @@ namespace lib
                     udpClient_Received.Receive(ref remoteEP);
                 }
                 _StopListen = false;
+                // Set before the listener starts and before sending so the wait below lasts until
+                // it exits, either on a confirmation or on the quiet timeout, however fast the
+                // module replies.
+                _is_search_end = false;
                 ThreadID = new Thread(Listen);
                 ThreadID.Start();
                 byte[] bytes = Encoding.ASCII.GetBytes(builder.ToString());
                 IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(ipStr), 57188);
+                udpClient_Send?.Close();
                 udpClient_Send = new UdpClient();
                 // Cleared before sending so a reply from an earlier exchange cannot be taken as
                 // this one's confirmation.
                 ConfigBackStr = string.Empty;
                 udpClient_Send.Send(bytes, bytes.Length, endPoint);
-                // Set only after the listener starts so the wait below lasts until it exits,
-                // either on a confirmation or on the quiet timeout.
-                _is_search_end = false;
                 while (!_is_search_end)
                 {
                     Thread.Sleep(10);
                 }
+                udpClient_Send.Close();
                 if (string.IsNullOrEmpty(ConfigBackStr))
                 {
                     return -2;

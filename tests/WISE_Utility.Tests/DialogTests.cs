@@ -1,6 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Codecs;
@@ -111,6 +114,7 @@ namespace WISE_Utility.Tests
                 Click(dialog, "button_ok");
             }));
             Assert.True(dialog.isImportSettingOK);
+            Assert.Equal(WISE_Utility.LanResource.Locale.GetString("Btn_OK"), AppFixture.Find<Button>(dialog, "button_ok").Text);
             Assert.True(dialog.item_network && dialog.item_iotstar);
             Assert.False(dialog.item_name || dialog.item_server || dialog.item_selectAll || dialog.item_certificates);
 
@@ -132,7 +136,10 @@ namespace WISE_Utility.Tests
         public void DebugDialog_QueryFillsTheTree_AndLogDownloadLandsInTheFolder()
         {
             string folder = AppFixture.TempFolder();
+            string notAFolder = Path.Combine(AppFixture.TempFolder(), "file");
+            File.WriteAllText(notAFolder, "");
             string[] branches = null;
+            string failure = null;
             app.OnUi(() =>
             {
                 DebugForm dialog = new DebugForm { IP = "127.0.0.2", PWD = "admin" };
@@ -148,6 +155,11 @@ namespace WISE_Utility.Tests
 
                         AppFixture.Find<TextBox>(dialog, "Text_ServerEndCertPath").Text = folder;
                         AppFixture.Find<Button>(dialog, "BT_QueryDBFileButton").PerformClick();
+
+                        // A file where the folder should be: the failure is shown.
+                        AppFixture.Find<TextBox>(dialog, "Text_ServerEndCertPath").Text = notAFolder;
+                        AppFixture.Find<Button>(dialog, "BT_QueryDBFileButton").PerformClick();
+                        failure = AppFixture.Find<TextBox>(dialog, "Text_Query_Result").Text;
                     }
                     finally
                     {
@@ -159,6 +171,39 @@ namespace WISE_Utility.Tests
             Assert.Contains("data", branches);
             string file = Assert.Single(Directory.GetFiles(folder, "Debug_*.zip", SearchOption.AllDirectories));
             Assert.Equal(app.Device("127.0.0.2").DebugLogZip, File.ReadAllBytes(file));
+            Assert.Contains("\"success\":false", failure);
+        }
+
+        [Fact]
+        public void DebugDialog_QueryToADeviceThatDoesNotAnswer_GivesUpSoon()
+        {
+            // Takes the connection and never answers it.
+            TcpListener silent = new TcpListener(IPAddress.Parse("127.0.0.5"), 80);
+            silent.Start();
+            try
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                app.OnUi(() =>
+                {
+                    DebugForm dialog = new DebugForm { IP = "127.0.0.5", PWD = "admin" };
+                    AppFixture.ShowDialogAnd(dialog, () =>
+                    {
+                        try
+                        {
+                            AppFixture.Find<Button>(dialog, "Query").PerformClick();
+                        }
+                        finally
+                        {
+                            dialog.Close();
+                        }
+                    });
+                });
+                Assert.True(watch.Elapsed < TimeSpan.FromSeconds(20), "the query waited " + watch.Elapsed);
+            }
+            finally
+            {
+                silent.Stop();
+            }
         }
     }
 }

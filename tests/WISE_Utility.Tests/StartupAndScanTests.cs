@@ -89,6 +89,33 @@ namespace WISE_Utility.Tests
         }
 
         [Fact]
+        public void Action_ThatCannotStartItsWorkers_IsShown_AndTheWindowGoesBackToIdle()
+        {
+            Button runButton = AppFixture.Field<Button>(app.Form, "runButton");
+            string shown = null;
+            app.OnUi(() =>
+            {
+                // Closes the failure message once it is shown.
+                Timer closer = new Timer { Interval = 200 };
+                closer.Tick += (s, e) =>
+                {
+                    foreach (Form message in Application.OpenForms.Cast<Form>().Where(form => form != app.Form).ToArray())
+                    {
+                        shown = message.Text;
+                        message.Close();
+                    }
+                };
+                closer.Start();
+                // As the rule and firmware actions do before DO_Action; no worker type fits None.
+                AppFixture.Call(app.Form, "SetRunningState", false);
+                app.Form.DO_Action(ACTION.None);
+                closer.Dispose();
+            });
+            Assert.Equal(Locale.GetString("System"), shown);
+            Assert.True(app.OnUi(() => runButton.Enabled));
+        }
+
+        [Fact]
         public void Language_ChosenFromTheMenu_IsSavedAtClose_AndReadAtStart()
         {
             string previous = Directory.GetCurrentDirectory();

@@ -454,12 +454,12 @@ namespace WiseInstaller.Activation
                element.SetAttribute(StringTable.Get(16360), importIotStar.ToString());
             }
          }
-         // When certificates are selected, this assumes a certificate was uploaded or named
-         // earlier. CheckConfigFile returns false if the upload fails, so this step is then never
-         // reached.
+         // When certificates are selected, this sends the certificate uploaded earlier, or an
+         // empty name when no listed section needed one. CheckConfigFile returns false if the
+         // upload fails, so this step is then never reached.
          if (GridUpdater.ImportForm.item_certificates)
          {
-            element.SetAttribute(StringTable.Get(16378), certificateFileName.ToString());
+            element.SetAttribute(StringTable.Get(16378), certificateFileName ?? string.Empty);
          }
          doc.AppendChild(element);
          using (var stringWriter = new global::System.IO.StringWriter())
