@@ -73,19 +73,19 @@ namespace WISE_Utility
                             this.workers[i] = new DeviceConfigWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2);
                             break;
                         case ACTION.Firmware_Update:
-                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.serverAddress, this.serverPort);
+                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.firmwarePath, this.firmwareFileName);
                             break;
                         case ACTION.UI_Update:
-                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.outputPath, this.statusText);
+                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.packagePath, this.packageName);
                             break;
                         case ACTION.UI_Reset:
                             this.workers[i] = new UiResetWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2);
                             break;
                         case ACTION.RuleUpdate_FormDevice:
-                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.sourcePath, this.targetPath);
+                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.sourceRuleName, this.sourcePassword);
                             break;
                         case ACTION.RuleUpdate_FormPC:
-                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.keyText, this.fileName, this.passwordBox.Text);
+                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.studioPath, this.studioFileName, this.passwordBox.Text);
                             break;
                         case ACTION.RuleBackup:
                             this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.portBox.Text);
@@ -146,15 +146,15 @@ namespace WISE_Utility
                         break;
                     case ACTION.RuleUpdate_FormDevice:
                         {
-                            // These names are built from sourcePath, the rule file name read from
+                            // These names are built from sourceRuleName, the rule file name read from
                             // the source device, and must match where the device-copy workers put
                             // those files.
-                            string path = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourcePath + "-dev.json";
+                            string path = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourceRuleName + "-dev.json";
                             if (File.Exists(path))
                             {
                                 File.Delete(path);
                             }
-                            string path2 = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourcePath + "-rule.zip";
+                            string path2 = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourceRuleName + "-rule.zip";
                             if (File.Exists(path2))
                             {
                                 File.Delete(path2);
@@ -205,15 +205,15 @@ namespace WISE_Utility
                 this.browsePathBox.Text = openFileDialog.FileName;
                 // The full path and the bare file name are kept apart and passed to each firmware
                 // worker.
-                this.serverAddress = openFileDialog.FileName;
-                this.serverPort = openFileDialog.SafeFileName;
+                this.firmwarePath = openFileDialog.FileName;
+                this.firmwareFileName = openFileDialog.SafeFileName;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateFirmware_Click(object o, EventArgs s)
         {
-            // The text box mirrors serverAddress, so an empty box means no firmware file path has
+            // The text box mirrors firmwarePath, so an empty box means no firmware file path has
             // been picked.
             if (this.browsePathBox.Text == "")
             {
@@ -264,8 +264,8 @@ namespace WISE_Utility
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 this.logPathBox.Text = openFileDialog.FileName;
-                this.userName = openFileDialog.FileName;
-                this.inputText = openFileDialog.SafeFileName;
+                this.projectPath = openFileDialog.FileName;
+                this.projectName = openFileDialog.SafeFileName;
             }
         }
 
@@ -317,20 +317,20 @@ namespace WISE_Utility
             string text3 = text + "\\config";
             // The zip name holds only the current millisecond, 0 to 999, for example "tmp437.zip"
             // in the working directory.
-            this.statusText = "tmp" + DateTime.Now.Millisecond.ToString() + ".zip";
+            this.packageName = "tmp" + DateTime.Now.Millisecond.ToString() + ".zip";
             // This full path is what DeletePackedProject removes, and it must point to the file
             // that Save writes below.
-            this.outputPath = Directory.GetCurrentDirectory() + "\\" + this.statusText;
+            this.packagePath = Directory.GetCurrentDirectory() + "\\" + this.packageName;
             try
             {
                 Directory.CreateDirectory(text2);
-                File.Copy(this.userName, text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                File.Copy(this.projectPath, text2 + ProjectFileName);
                 // The copy is stamped with the packing time rather than keeping the source file's
                 // times.
-                File.SetCreationTime(text2 + WISE_Utility.Form1.Sl23yDg7E2, DateTime.Now);
-                File.SetLastWriteTime(text2 + WISE_Utility.Form1.Sl23yDg7E2, DateTime.Now);
+                File.SetCreationTime(text2 + ProjectFileName, DateTime.Now);
+                File.SetLastWriteTime(text2 + ProjectFileName, DateTime.Now);
                 Directory.CreateDirectory(text3);
-                StreamWriter streamWriter = new StreamWriter(text3 + WISE_Utility.Form1.Ljn3XISQGc);
+                StreamWriter streamWriter = new StreamWriter(text3 + ConfigFileName);
                 // With no project ID entered, "0000" is written in its place.
                 if (this.logFilterBox.Text == "")
                 {
@@ -345,21 +345,21 @@ namespace WISE_Utility
                 streamWriter.Close();
                 using (ZipFile zipFile = new ZipFile())
                 {
-                    zipFile.Password = WISE_Utility.Form1.vPd3b2sK2X;
+                    zipFile.Password = PackagePassword;
                     // The temp folder's contents go in at the zip root, so "prjfiles" and "config"
                     // are top-level entries.
                     zipFile.AddDirectory(text);
                     // Save is given a relative name, so the zip lands in the current directory,
-                    // which matches outputPath.
-                    zipFile.Save(this.statusText);
+                    // which matches packagePath.
+                    zipFile.Save(this.packageName);
                 }
-                if (File.Exists(text2 + WISE_Utility.Form1.Sl23yDg7E2))
+                if (File.Exists(text2 + ProjectFileName))
                 {
-                    File.Delete(text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                    File.Delete(text2 + ProjectFileName);
                 }
-                if (File.Exists(text3 + WISE_Utility.Form1.Ljn3XISQGc))
+                if (File.Exists(text3 + ConfigFileName))
                 {
-                    File.Delete(text3 + WISE_Utility.Form1.Ljn3XISQGc);
+                    File.Delete(text3 + ConfigFileName);
                 }
                 Directory.Delete(text, true);
             }
@@ -369,13 +369,13 @@ namespace WISE_Utility
                 // deletes it through DeletePackedProject.
                 try
                 {
-                    if (File.Exists(text2 + WISE_Utility.Form1.Sl23yDg7E2))
+                    if (File.Exists(text2 + ProjectFileName))
                     {
-                        File.Delete(text2 + WISE_Utility.Form1.Sl23yDg7E2);
+                        File.Delete(text2 + ProjectFileName);
                     }
-                    if (File.Exists(text3 + WISE_Utility.Form1.Ljn3XISQGc))
+                    if (File.Exists(text3 + ConfigFileName))
                     {
-                        File.Delete(text3 + WISE_Utility.Form1.Ljn3XISQGc);
+                        File.Delete(text3 + ConfigFileName);
                     }
                     if (Directory.Exists(text))
                     {
@@ -395,9 +395,9 @@ namespace WISE_Utility
         {
             try
             {
-                if (File.Exists(this.outputPath))
+                if (File.Exists(this.packagePath))
                 {
-                    File.Delete(this.outputPath);
+                    File.Delete(this.packagePath);
                 }
             }
             catch
@@ -496,18 +496,18 @@ namespace WISE_Utility
             if (this.ImportForm.isImportSettingOK)
             {
                 // Remembered so FetchSourceRule can remove this same key from both tables.
-                this.retryCount = Convert.ToInt16(arrayList[index]);
-                this.engineState = new Engine.WorkerState(null, this, this.retryCount, Convert.ToString(arrayList2[index]), Convert.ToString(arrayList3[index]));
-                // Must run before DO_Action so the source is out of the tables and sourcePath
+                this.sourceRowIndex = Convert.ToInt16(arrayList[index]);
+                this.sourceRuleTask = new Engine.WorkerState(null, this, this.sourceRowIndex, Convert.ToString(arrayList2[index]), Convert.ToString(arrayList3[index]));
+                // Must run before DO_Action so the source is out of the tables and sourceRuleName
                 // holds the rule file name.
                 this.FetchSourceRule();
-                if (this.sourcePath == null)
+                if (this.sourceRuleName == null)
                 {
                     return;
                 }
                 // The source device's password, handed to every ConfigSyncTask as the login for
                 // the source.
-                this.targetPath = Convert.ToString(arrayList3[index]);
+                this.sourcePassword = Convert.ToString(arrayList3[index]);
                 this.DO_Action(ACTION.RuleUpdate_FormDevice);
                 return;
             }
@@ -517,12 +517,12 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void FetchSourceRule()
         {
-            this.sourcePath = this.engineState.GetRuleFileName();
+            this.sourceRuleName = this.sourceRuleTask.GetRuleFileName();
             // The source device is removed from both tables here, before DO_Action builds its
             // workers, so the rule is copied only to the other devices.
-            this.IP_Table.Remove(this.retryCount);
-            this.PW_Table.Remove(this.retryCount);
-            if (this.sourcePath == null)
+            this.IP_Table.Remove(this.sourceRowIndex);
+            this.PW_Table.Remove(this.sourceRowIndex);
+            if (this.sourceRuleName == null)
             {
                 this.SetRunningState(true);
             }
@@ -538,8 +538,8 @@ namespace WISE_Utility
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
                 this.passwordConfirmBox.Text = openFileDialog.FileName;
-                this.keyText = openFileDialog.FileName;
-                this.fileName = openFileDialog.SafeFileName;
+                this.studioPath = openFileDialog.FileName;
+                this.studioFileName = openFileDialog.SafeFileName;
             }
         }
 

@@ -18,9 +18,9 @@ namespace WISE_Utility
         static string PasswordHint = null;
         // PackProject's names inside the packed UI project: the project file in prjfiles\, the
         // config file in config\, and the password of the zip.
-        static string Sl23yDg7E2 = "\\project.prj";
-        static string Ljn3XISQGc = "\\config.xml";
-        static string vPd3b2sK2X = "prjpack";
+        static string ProjectFileName = "\\project.prj";
+        static string ConfigFileName = "\\config.xml";
+        static string PackagePassword = "prjpack";
 
         delegate void SetProgressPanelHandler(bool status);
         delegate void SetSecondPanelHandler(bool status);

@@ -212,9 +212,9 @@ namespace WISE_Utility.Tests
                 {
                     // What BrowseProject_Click and the project ID box leave for UpdateUi_Click.
                     AppFixture.Field<TextBox>(app.Form, "logFilterBox").Text = "1234";
-                    typeof(Form1).GetField("userName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app.Form, Path.GetFullPath("screens.prj"));
+                    typeof(Form1).GetField("projectPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app.Form, Path.GetFullPath("screens.prj"));
                     Assert.True((bool)AppFixture.Call(app.Form, "PackProject"));
-                    return AppFixture.Field<string>(app.Form, "outputPath");
+                    return AppFixture.Field<string>(app.Form, "packagePath");
                 });
 
                 using (ZipFile package = ZipFile.Read(zip))
