@@ -52,46 +52,46 @@ namespace WISE_Utility
                         throw new Exception("");
                 }
                 this.threads = new Thread[this.IP_Table.Count];
-                ICollection o = this.IP_Table.Keys;
-                int[] array = new int[this.IP_Table.Count];
-                o.CopyTo(array, 0);
+                ICollection keys = this.IP_Table.Keys;
+                int[] rows = new int[this.IP_Table.Count];
+                keys.CopyTo(rows, 0);
                 // Keys are row indexes and Hashtable order is not stable, so sorting makes worker
                 // i always handle the i-th lowest row.
-                Array.Sort(array);
+                Array.Sort(rows);
                 for (int i = 0; i < this.IP_Table.Count; i++)
                 {
                     // Convert.ToInt16 throws OverflowException for a row index above 32767, and
                     // the catch below reports it.
-                    int num = Convert.ToInt16(array[i]);
-                    string text = Convert.ToString(this.IP_Table[num]);
-                    string text2 = Convert.ToString(this.PW_Table[num]);
+                    int row = Convert.ToInt16(rows[i]);
+                    string ip = Convert.ToString(this.IP_Table[row]);
+                    string password = Convert.ToString(this.PW_Table[row]);
                     switch (type)
                     {
                         case ACTION.GetDeviceInfo:
                             // Workers share mutexes round-robin by position, so with 3 mutexes,
                             // workers 0, 3 and 6 share BlockMutex[0].
-                            this.workers[i] = new DeviceConfigWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2);
+                            this.workers[i] = new DeviceConfigWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password);
                             break;
                         case ACTION.Firmware_Update:
-                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.firmwarePath, this.firmwareFileName);
+                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.firmwarePath, this.firmwareFileName);
                             break;
                         case ACTION.UI_Update:
-                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.packagePath, this.packageName);
+                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.packagePath, this.packageName);
                             break;
                         case ACTION.UI_Reset:
-                            this.workers[i] = new UiResetWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2);
+                            this.workers[i] = new UiResetWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password);
                             break;
                         case ACTION.RuleUpdate_FormDevice:
-                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.sourceRuleName, this.sourcePassword);
+                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.sourceRuleName, this.sourcePassword);
                             break;
                         case ACTION.RuleUpdate_FormPC:
-                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.studioPath, this.studioFileName, this.passwordBox.Text);
+                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.studioPath, this.studioFileName, this.passwordBox.Text);
                             break;
                         case ACTION.RuleBackup:
-                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.portBox.Text);
+                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.portBox.Text);
                             break;
                         case ACTION.RuleDebug:
-                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.tab_row], this, num, text, text2, this.aboutBox.Text);
+                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.aboutBox.Text);
                             break;
                         default:
                             throw new Exception("");
@@ -117,18 +117,18 @@ namespace WISE_Utility
             // form stays responsive.
             while (true)
             {
-                bool flag = true;
+                bool allStopped = true;
                 // The thread array was sized from IP_Table.Count when the run began, so IP_Table
                 // must not change in size while workers run.
                 for (int i = 0; i < this.IP_Table.Count; i++)
                 {
                     if (this.threads[i].IsAlive)
                     {
-                        flag = false;
+                        allStopped = false;
                         break;
                     }
                 }
-                if (flag)
+                if (allStopped)
                 {
                     break;
                 }
@@ -149,20 +149,20 @@ namespace WISE_Utility
                             // These names are built from sourceRuleName, the rule file name read from
                             // the source device, and must match where the device-copy workers put
                             // those files.
-                            string path = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourceRuleName + "-dev.json";
-                            if (File.Exists(path))
+                            string ruleJsonPath = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourceRuleName + "-dev.json";
+                            if (File.Exists(ruleJsonPath))
                             {
-                                File.Delete(path);
+                                File.Delete(ruleJsonPath);
                             }
-                            string path2 = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourceRuleName + "-rule.zip";
-                            if (File.Exists(path2))
+                            string ruleZipPath = Directory.GetCurrentDirectory() + "\\rulefiles\\" + this.sourceRuleName + "-rule.zip";
+                            if (File.Exists(ruleZipPath))
                             {
-                                File.Delete(path2);
+                                File.Delete(ruleZipPath);
                             }
-                            string path3 = Directory.GetCurrentDirectory() + "\\$temp";
-                            if (Directory.Exists(path3))
+                            string tempFolder = Directory.GetCurrentDirectory() + "\\$temp";
+                            if (Directory.Exists(tempFolder))
                             {
-                                Directory.Delete(path3, true);
+                                Directory.Delete(tempFolder, true);
                             }
                             break;
                         }
@@ -312,9 +312,9 @@ namespace WISE_Utility
         {
             // The Ticks suffix gives each pack its own temp folder, so leftovers from an earlier
             // failed pack cannot collide.
-            string text = Directory.GetCurrentDirectory() + "\\$temp" + DateTime.Now.Ticks.ToString();
-            string text2 = text + "\\prjfiles";
-            string text3 = text + "\\config";
+            string tempFolder = Directory.GetCurrentDirectory() + "\\$temp" + DateTime.Now.Ticks.ToString();
+            string projectFolder = tempFolder + "\\prjfiles";
+            string configFolder = tempFolder + "\\config";
             // The zip name holds only the current millisecond, 0 to 999, for example "tmp437.zip"
             // in the working directory.
             this.packageName = "tmp" + DateTime.Now.Millisecond.ToString() + ".zip";
@@ -323,14 +323,14 @@ namespace WISE_Utility
             this.packagePath = Directory.GetCurrentDirectory() + "\\" + this.packageName;
             try
             {
-                Directory.CreateDirectory(text2);
-                File.Copy(this.projectPath, text2 + ProjectFileName);
+                Directory.CreateDirectory(projectFolder);
+                File.Copy(this.projectPath, projectFolder + ProjectFileName);
                 // The copy is stamped with the packing time rather than keeping the source file's
                 // times.
-                File.SetCreationTime(text2 + ProjectFileName, DateTime.Now);
-                File.SetLastWriteTime(text2 + ProjectFileName, DateTime.Now);
-                Directory.CreateDirectory(text3);
-                StreamWriter streamWriter = new StreamWriter(text3 + ConfigFileName);
+                File.SetCreationTime(projectFolder + ProjectFileName, DateTime.Now);
+                File.SetLastWriteTime(projectFolder + ProjectFileName, DateTime.Now);
+                Directory.CreateDirectory(configFolder);
+                StreamWriter streamWriter = new StreamWriter(configFolder + ConfigFileName);
                 // With no project ID entered, "0000" is written in its place.
                 if (this.logFilterBox.Text == "")
                 {
@@ -348,20 +348,20 @@ namespace WISE_Utility
                     zipFile.Password = PackagePassword;
                     // The temp folder's contents go in at the zip root, so "prjfiles" and "config"
                     // are top-level entries.
-                    zipFile.AddDirectory(text);
+                    zipFile.AddDirectory(tempFolder);
                     // Save is given a relative name, so the zip lands in the current directory,
                     // which matches packagePath.
                     zipFile.Save(this.packageName);
                 }
-                if (File.Exists(text2 + ProjectFileName))
+                if (File.Exists(projectFolder + ProjectFileName))
                 {
-                    File.Delete(text2 + ProjectFileName);
+                    File.Delete(projectFolder + ProjectFileName);
                 }
-                if (File.Exists(text3 + ConfigFileName))
+                if (File.Exists(configFolder + ConfigFileName))
                 {
-                    File.Delete(text3 + ConfigFileName);
+                    File.Delete(configFolder + ConfigFileName);
                 }
-                Directory.Delete(text, true);
+                Directory.Delete(tempFolder, true);
             }
             catch
             {
@@ -369,17 +369,17 @@ namespace WISE_Utility
                 // deletes it through DeletePackedProject.
                 try
                 {
-                    if (File.Exists(text2 + ProjectFileName))
+                    if (File.Exists(projectFolder + ProjectFileName))
                     {
-                        File.Delete(text2 + ProjectFileName);
+                        File.Delete(projectFolder + ProjectFileName);
                     }
-                    if (File.Exists(text3 + ConfigFileName))
+                    if (File.Exists(configFolder + ConfigFileName))
                     {
-                        File.Delete(text3 + ConfigFileName);
+                        File.Delete(configFolder + ConfigFileName);
                     }
-                    if (Directory.Exists(text))
+                    if (Directory.Exists(tempFolder))
                     {
-                        Directory.Delete(text, true);
+                        Directory.Delete(tempFolder, true);
                     }
                 }
                 catch
@@ -415,7 +415,7 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public string[] get_ip_list()
         {
-            string[] array;
+            string[] ips;
             try
             {
                 // The table is rebuilt on each call. PW_Table is not touched here.
@@ -441,19 +441,19 @@ namespace WISE_Utility
                 // Returns null when no usable row exists or when reading the grid throws.
                 if (this.IP_Table.Keys.Count == 0)
                 {
-                    array = null;
+                    ips = null;
                 }
                 else
                 {
-                    array = new string[this.IP_Table.Values.Count];
-                    this.IP_Table.Values.CopyTo(array, 0);
+                    ips = new string[this.IP_Table.Values.Count];
+                    this.IP_Table.Values.CopyTo(ips, 0);
                 }
             }
             catch
             {
-                array = null;
+                ips = null;
             }
-            return array;
+            return ips;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -468,13 +468,13 @@ namespace WISE_Utility
             {
                 return;
             }
-            ArrayList arrayList = new ArrayList(this.IP_Table.Keys);
-            ArrayList arrayList2 = new ArrayList(this.IP_Table.Values);
-            ArrayList arrayList3 = new ArrayList(this.PW_Table.Values);
+            ArrayList rows = new ArrayList(this.IP_Table.Keys);
+            ArrayList ips = new ArrayList(this.IP_Table.Values);
+            ArrayList passwords = new ArrayList(this.PW_Table.Values);
             // The same index is applied to the key list and to PW_Table's value list, so all three
             // lists must enumerate in matching order. An IP no longer in IP_Table is reported like
             // an empty choice.
-            int index = arrayList2.IndexOf(this.ipBox.Text);
+            int index = ips.IndexOf(this.ipBox.Text);
             if (index < 0)
             {
                 MessageBox.Show(Locale.GetString("Please select a data row!"), Locale.GetString("Notice"));
@@ -496,8 +496,8 @@ namespace WISE_Utility
             if (this.ImportForm.isImportSettingOK)
             {
                 // Remembered so FetchSourceRule can remove this same key from both tables.
-                this.sourceRowIndex = Convert.ToInt16(arrayList[index]);
-                this.sourceRuleTask = new Engine.WorkerState(null, this, this.sourceRowIndex, Convert.ToString(arrayList2[index]), Convert.ToString(arrayList3[index]));
+                this.sourceRowIndex = Convert.ToInt16(rows[index]);
+                this.sourceRuleTask = new Engine.WorkerState(null, this, this.sourceRowIndex, Convert.ToString(ips[index]), Convert.ToString(passwords[index]));
                 // Must run before DO_Action so the source is out of the tables and sourceRuleName
                 // holds the rule file name.
                 this.FetchSourceRule();
@@ -507,7 +507,7 @@ namespace WISE_Utility
                 }
                 // The source device's password, handed to every ConfigSyncTask as the login for
                 // the source.
-                this.sourcePassword = Convert.ToString(arrayList3[index]);
+                this.sourcePassword = Convert.ToString(passwords[index]);
                 this.DO_Action(ACTION.RuleUpdate_FormDevice);
                 return;
             }
