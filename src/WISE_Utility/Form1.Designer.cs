@@ -18,8 +18,7 @@ namespace WISE_Utility
     {
         /// <summary>
         /// Builds every control, with layout suspended until the end to avoid repeated layout
-        /// passes; the stop, settings and language menu items switch to English, Traditional and
-        /// Simplified Chinese.
+        /// passes.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void InitializeComponent()
@@ -31,11 +30,11 @@ namespace WISE_Utility
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
             this.mainMenu = new System.Windows.Forms.MenuStrip();
-            this.startMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.stopMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.settingsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.languageMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.toolMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.englishMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.traditionalChineseMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.simplifiedChineseMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cancelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.step2Panel = new System.Windows.Forms.Panel();
             this.stopButton = new System.Windows.Forms.Button();
@@ -157,8 +156,8 @@ namespace WISE_Utility
             this.mainMenu.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(36652), 11.25F);
             this.mainMenu.GripStyle = System.Windows.Forms.ToolStripGripStyle.Visible;
             this.mainMenu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.startMenuItem,
-            this.exitMenuItem,
+            this.toolMenuItem,
+            this.helpMenuItem,
             this.cancelMenuItem});
             this.mainMenu.LayoutStyle = System.Windows.Forms.ToolStripLayoutStyle.HorizontalStackWithOverflow;
             this.mainMenu.Location = new System.Drawing.Point(0, 0);
@@ -168,43 +167,43 @@ namespace WISE_Utility
             this.mainMenu.Size = new System.Drawing.Size(974, 25);
             this.mainMenu.TabIndex = 22;
             // 
-            // startMenuItem
+            // toolMenuItem
             // 
-            this.startMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.stopMenuItem,
-            this.settingsMenuItem,
-            this.languageMenuItem});
-            this.startMenuItem.Name = global::Resources2.StringTable.GetString(36694);
-            this.startMenuItem.Size = new System.Drawing.Size(84, 21);
-            this.startMenuItem.Text = global::Resources2.StringTable.GetString(36748);
+            this.toolMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.englishMenuItem,
+            this.traditionalChineseMenuItem,
+            this.simplifiedChineseMenuItem});
+            this.toolMenuItem.Name = global::Resources2.StringTable.GetString(36694);
+            this.toolMenuItem.Size = new System.Drawing.Size(84, 21);
+            this.toolMenuItem.Text = global::Resources2.StringTable.GetString(36748);
             // 
-            // stopMenuItem
+            // englishMenuItem
             // 
-            this.stopMenuItem.Name = global::Resources2.StringTable.GetString(36768);
-            this.stopMenuItem.Size = new System.Drawing.Size(140, 22);
-            this.stopMenuItem.Text = global::Resources2.StringTable.GetString(36820);
-            this.stopMenuItem.Click += new System.EventHandler(this.SwitchToEnglish);
+            this.englishMenuItem.Name = global::Resources2.StringTable.GetString(36768);
+            this.englishMenuItem.Size = new System.Drawing.Size(140, 22);
+            this.englishMenuItem.Text = global::Resources2.StringTable.GetString(36820);
+            this.englishMenuItem.Click += new System.EventHandler(this.SwitchToEnglish);
             // 
-            // settingsMenuItem
+            // traditionalChineseMenuItem
             // 
-            this.settingsMenuItem.Name = global::Resources2.StringTable.GetString(36838);
-            this.settingsMenuItem.Size = new System.Drawing.Size(140, 22);
-            this.settingsMenuItem.Text = global::Resources2.StringTable.GetString(36884);
-            this.settingsMenuItem.Click += new System.EventHandler(this.SwitchToTraditionalChinese);
+            this.traditionalChineseMenuItem.Name = global::Resources2.StringTable.GetString(36838);
+            this.traditionalChineseMenuItem.Size = new System.Drawing.Size(140, 22);
+            this.traditionalChineseMenuItem.Text = global::Resources2.StringTable.GetString(36884);
+            this.traditionalChineseMenuItem.Click += new System.EventHandler(this.SwitchToTraditionalChinese);
             // 
-            // languageMenuItem
+            // simplifiedChineseMenuItem
             // 
-            this.languageMenuItem.Name = global::Resources2.StringTable.GetString(36896);
-            this.languageMenuItem.Size = new System.Drawing.Size(140, 22);
-            this.languageMenuItem.Text = global::Resources2.StringTable.GetString(36942);
-            this.languageMenuItem.Click += new System.EventHandler(this.SwitchToSimplifiedChinese);
+            this.simplifiedChineseMenuItem.Name = global::Resources2.StringTable.GetString(36896);
+            this.simplifiedChineseMenuItem.Size = new System.Drawing.Size(140, 22);
+            this.simplifiedChineseMenuItem.Text = global::Resources2.StringTable.GetString(36942);
+            this.simplifiedChineseMenuItem.Click += new System.EventHandler(this.SwitchToSimplifiedChinese);
             // 
-            // exitMenuItem
+            // helpMenuItem
             // 
-            this.exitMenuItem.Name = global::Resources2.StringTable.GetString(36954);
-            this.exitMenuItem.Size = new System.Drawing.Size(57, 21);
-            this.exitMenuItem.Text = global::Resources2.StringTable.GetString(37002);
-            this.exitMenuItem.Click += new System.EventHandler(this.ShowAboutDialog);
+            this.helpMenuItem.Name = global::Resources2.StringTable.GetString(36954);
+            this.helpMenuItem.Size = new System.Drawing.Size(57, 21);
+            this.helpMenuItem.Text = global::Resources2.StringTable.GetString(37002);
+            this.helpMenuItem.Click += new System.EventHandler(this.ShowAboutDialog);
             // 
             // cancelMenuItem
             // 

@@ -12,31 +12,31 @@ namespace WISE_Utility
         {
             // All three language checks are cleared first so exactly one is checked after the
             // switch; unknown languages fall back to the English item.
-            stopMenuItem.Checked = false;
-            settingsMenuItem.Checked = false;
-            languageMenuItem.Checked = false;
+            englishMenuItem.Checked = false;
+            traditionalChineseMenuItem.Checked = false;
+            simplifiedChineseMenuItem.Checked = false;
 
 
             WISE_Utility.LanResource.Locale.Language lan = WISE_Utility.LanResource.Locale.Current_Lan;
             switch(lan)
             {
                 case WISE_Utility.LanResource.Locale.Language.zh_TW:
-                    settingsMenuItem.Checked = true;
+                    traditionalChineseMenuItem.Checked = true;
                     break;
                 case WISE_Utility.LanResource.Locale.Language.zh_SC:
-                    languageMenuItem.Checked = true;
+                    simplifiedChineseMenuItem.Checked = true;
                     break;
                 case WISE_Utility.LanResource.Locale.Language.en_US:
                 default:
-                    stopMenuItem.Checked = true;
+                    englishMenuItem.Checked = true;
                     break;
             }
 
 
 
             this.Text = WISE_Utility.LanResource.Locale.GetString($"Tool_Title");
-            this.startMenuItem.Text = LanResource.Locale.GetString($"Tool_features");
-            this.exitMenuItem.Text = LanResource.Locale.GetString($"Help_Title");
+            this.toolMenuItem.Text = LanResource.Locale.GetString($"Tool_features");
+            this.helpMenuItem.Text = LanResource.Locale.GetString($"Help_Title");
             this.cancelMenuItem.Text = LanResource.Locale.GetString($"About_Title");
             this.step2Label.Text = LanResource.Locale.GetString($"LAN_Title");
             this.titleLabel.Text = LanResource.Locale.GetString($"Btn_BroadCast");

@@ -43,11 +43,11 @@ namespace WISE_Utility
         Thread checkerThread;
         private System.ComponentModel.IContainer components;
         private MenuStrip mainMenu;
-        private ToolStripMenuItem startMenuItem;
-        private ToolStripMenuItem stopMenuItem;
-        private ToolStripMenuItem settingsMenuItem;
-        private ToolStripMenuItem languageMenuItem;
-        private ToolStripMenuItem exitMenuItem;
+        private ToolStripMenuItem toolMenuItem;
+        private ToolStripMenuItem englishMenuItem;
+        private ToolStripMenuItem traditionalChineseMenuItem;
+        private ToolStripMenuItem simplifiedChineseMenuItem;
+        private ToolStripMenuItem helpMenuItem;
         private Panel step2Panel;
         public DataGridView step2DataGridView;
         private Panel step1Panel;
@@ -210,8 +210,8 @@ namespace WISE_Utility
             }
             else
             {
-                startMenuItem.Enabled = (refesh == true);
-                exitMenuItem.Enabled = (refesh == true);
+                toolMenuItem.Enabled = (refesh == true);
+                helpMenuItem.Enabled = (refesh == true);
                 cancelMenuItem.Visible = !refesh;
                 runButton.Enabled = refesh;
                 SetStep1Locked(!refesh);

@@ -129,7 +129,7 @@ namespace WISE_Utility.Tests
                     // found by a name the blank string table leaves off.
                     app.Form.step1DataGridView.Rows.Clear();
                     // The tool menu's second item, Traditional Chinese.
-                    AppFixture.Field<ToolStripMenuItem>(app.Form, "startMenuItem").DropDownItems[1].PerformClick();
+                    AppFixture.Field<ToolStripMenuItem>(app.Form, "toolMenuItem").DropDownItems[1].PerformClick();
                     AppFixture.Call(app.Form, "ConfirmClose", app.Form, new FormClosingEventArgs(CloseReason.UserClosing, false));
                 });
                 Assert.Equal(chineseTitle, app.OnUi(() => app.Form.Text));
