@@ -37,8 +37,8 @@ namespace WISE_Utility
             this.helpMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cancelMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.step2Panel = new System.Windows.Forms.Panel();
-            this.stopButton = new System.Windows.Forms.Button();
-            this.resetButton = new System.Windows.Forms.Button();
+            this.importButton = new System.Windows.Forms.Button();
+            this.exportButton = new System.Windows.Forms.Button();
             this.secondPanel = new System.Windows.Forms.Panel();
             this.secondPanelPictureBox = new System.Windows.Forms.PictureBox();
             this.hintLabel = new System.Windows.Forms.Label();
@@ -217,8 +217,8 @@ namespace WISE_Utility
             this.step2Panel.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
             this.step2Panel.BackColor = System.Drawing.SystemColors.Control;
-            this.step2Panel.Controls.Add(this.stopButton);
-            this.step2Panel.Controls.Add(this.resetButton);
+            this.step2Panel.Controls.Add(this.importButton);
+            this.step2Panel.Controls.Add(this.exportButton);
             this.step2Panel.Controls.Add(this.secondPanel);
             this.step2Panel.Controls.Add(this.step1Label);
             this.step2Panel.Controls.Add(this.step2DataGridView);
@@ -227,33 +227,33 @@ namespace WISE_Utility
             this.step2Panel.Size = new System.Drawing.Size(960, 278);
             this.step2Panel.TabIndex = 14;
             // 
-            // stopButton
+            // importButton
             // 
-            this.stopButton.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
-            this.stopButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.stopButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.stopButton.ForeColor = System.Drawing.SystemColors.GradientInactiveCaption;
-            this.stopButton.Image = global::WISE_Utility.Properties.Resources.upload;
-            this.stopButton.Location = new System.Drawing.Point(898, 7);
-            this.stopButton.Name = global::Resources2.StringTable.GetString(37090);
-            this.stopButton.Size = new System.Drawing.Size(25, 25);
-            this.stopButton.TabIndex = 53;
-            this.stopButton.UseVisualStyleBackColor = false;
-            this.stopButton.Click += new System.EventHandler(this.OnImportClick);
+            this.importButton.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.importButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.importButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.importButton.ForeColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.importButton.Image = global::WISE_Utility.Properties.Resources.upload;
+            this.importButton.Location = new System.Drawing.Point(898, 7);
+            this.importButton.Name = global::Resources2.StringTable.GetString(37090);
+            this.importButton.Size = new System.Drawing.Size(25, 25);
+            this.importButton.TabIndex = 53;
+            this.importButton.UseVisualStyleBackColor = false;
+            this.importButton.Click += new System.EventHandler(this.OnImportClick);
             // 
-            // resetButton
+            // exportButton
             // 
-            this.resetButton.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
-            this.resetButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.resetButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.resetButton.ForeColor = System.Drawing.SystemColors.GradientInactiveCaption;
-            this.resetButton.Image = global::WISE_Utility.Properties.Resources.download;
-            this.resetButton.Location = new System.Drawing.Point(926, 7);
-            this.resetButton.Name = global::Resources2.StringTable.GetString(37126);
-            this.resetButton.Size = new System.Drawing.Size(25, 25);
-            this.resetButton.TabIndex = 52;
-            this.resetButton.UseVisualStyleBackColor = false;
-            this.resetButton.Click += new System.EventHandler(this.OnExportClick);
+            this.exportButton.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.exportButton.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.exportButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.exportButton.ForeColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.exportButton.Image = global::WISE_Utility.Properties.Resources.download;
+            this.exportButton.Location = new System.Drawing.Point(926, 7);
+            this.exportButton.Name = global::Resources2.StringTable.GetString(37126);
+            this.exportButton.Size = new System.Drawing.Size(25, 25);
+            this.exportButton.TabIndex = 52;
+            this.exportButton.UseVisualStyleBackColor = false;
+            this.exportButton.Click += new System.EventHandler(this.OnExportClick);
             // 
             // secondPanel
             // 

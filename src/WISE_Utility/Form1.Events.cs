@@ -55,8 +55,8 @@ namespace WISE_Utility
             //step2
             step1Label.Text = LanResource.Locale.GetString($"Btn_CheckAll");
             hintLabel.Text = LanResource.Locale.GetString($"Btn_UncheckAll");
-            actionToolTip.SetToolTip(this.stopButton, LanResource.Locale.GetString(Resources2.StringTable.Get(29144)));
-            hintToolTip.SetToolTip(this.resetButton, LanResource.Locale.GetString($"Step2_ResetOtherRowsTip"));
+            actionToolTip.SetToolTip(this.importButton, LanResource.Locale.GetString(Resources2.StringTable.Get(29144)));
+            hintToolTip.SetToolTip(this.exportButton, LanResource.Locale.GetString($"Step2_ResetOtherRowsTip"));
 
 
             foreach (DataGridViewRow row in this.step2DataGridView.Rows)

@@ -73,8 +73,8 @@ namespace WISE_Utility
         private DataGridViewTextBoxColumn dateColumn;
         private DataGridViewTextBoxColumn pathColumn;
         private DataGridViewTextBoxColumn noteColumn;
-        private Button stopButton;
-        private Button resetButton;
+        private Button importButton;
+        private Button exportButton;
         private ToolTip mainToolTip;
         private ToolTip actionToolTip;
         private ToolTip hintToolTip;
@@ -215,8 +215,8 @@ namespace WISE_Utility
                 cancelMenuItem.Visible = !refesh;
                 runButton.Enabled = refesh;
                 SetStep1Locked(!refesh);
-                stopButton.Enabled = (refesh == true);
-                resetButton.Enabled = (refesh == true);
+                importButton.Enabled = (refesh == true);
+                exportButton.Enabled = (refesh == true);
                 SetStep2Locked(!refesh);
                 mainTabs.Enabled = refesh;
                 // The progress and second panels are only hidden here, when returning to idle.
