@@ -235,7 +235,7 @@ namespace WISE_Utility
         private void RunRuleAction_Click(object o, EventArgs s)
         {
             // Index 0 and any unlisted index do nothing.
-            switch (this.languageComboBox.SelectedIndex)
+            switch (this.ruleActionComboBox.SelectedIndex)
             {
                 case 1:
                     this.BackupRule();

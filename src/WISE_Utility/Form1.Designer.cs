@@ -62,8 +62,8 @@ namespace WISE_Utility
             this.browseLabel = new System.Windows.Forms.Label();
             this.applyButton = new System.Windows.Forms.Button();
             this.modeTabPage = new System.Windows.Forms.TabPage();
-            this.languageComboBox = new System.Windows.Forms.ComboBox();
-            this.languageLabel = new System.Windows.Forms.Label();
+            this.ruleActionComboBox = new System.Windows.Forms.ComboBox();
+            this.ruleActionLabel = new System.Windows.Forms.Label();
             this.applyButton2 = new System.Windows.Forms.Button();
             this.logTab = new System.Windows.Forms.TabPage();
             this.logFilterBox = new System.Windows.Forms.TextBox();
@@ -530,8 +530,8 @@ namespace WISE_Utility
             // modeTabPage
             // 
             this.modeTabPage.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.modeTabPage.Controls.Add(this.languageComboBox);
-            this.modeTabPage.Controls.Add(this.languageLabel);
+            this.modeTabPage.Controls.Add(this.ruleActionComboBox);
+            this.modeTabPage.Controls.Add(this.ruleActionLabel);
             this.modeTabPage.Controls.Add(this.applyButton2);
             this.modeTabPage.Location = new System.Drawing.Point(4, 27);
             this.modeTabPage.Name = global::Resources2.StringTable.GetString(38268);
@@ -540,33 +540,33 @@ namespace WISE_Utility
             this.modeTabPage.TabIndex = 1;
             this.modeTabPage.Text = global::Resources2.StringTable.GetString(38302);
             // 
-            // languageComboBox
+            // ruleActionComboBox
             // 
-            this.languageComboBox.BackColor = System.Drawing.Color.White;
-            this.languageComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.languageComboBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(38346), 11.25F);
-            this.languageComboBox.FormattingEnabled = true;
-            this.languageComboBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            this.languageComboBox.Items.AddRange(new object[] {
+            this.ruleActionComboBox.BackColor = System.Drawing.Color.White;
+            this.ruleActionComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.ruleActionComboBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(38346), 11.25F);
+            this.ruleActionComboBox.FormattingEnabled = true;
+            this.ruleActionComboBox.ImeMode = System.Windows.Forms.ImeMode.NoControl;
+            this.ruleActionComboBox.Items.AddRange(new object[] {
             global::Resources2.StringTable.GetString(38360),
             global::Resources2.StringTable.GetString(38414),
             global::Resources2.StringTable.GetString(38440),
             global::Resources2.StringTable.GetString(38494),
             global::Resources2.StringTable.GetString(38550)});
-            this.languageComboBox.Location = new System.Drawing.Point(107, 17);
-            this.languageComboBox.Name = global::Resources2.StringTable.GetString(38588);
-            this.languageComboBox.Size = new System.Drawing.Size(500, 25);
-            this.languageComboBox.TabIndex = 5;
+            this.ruleActionComboBox.Location = new System.Drawing.Point(107, 17);
+            this.ruleActionComboBox.Name = global::Resources2.StringTable.GetString(38588);
+            this.ruleActionComboBox.Size = new System.Drawing.Size(500, 25);
+            this.ruleActionComboBox.TabIndex = 5;
             // 
-            // languageLabel
+            // ruleActionLabel
             // 
-            this.languageLabel.BackColor = System.Drawing.Color.Transparent;
-            this.languageLabel.Location = new System.Drawing.Point(6, 24);
-            this.languageLabel.Name = global::Resources2.StringTable.GetString(38624);
-            this.languageLabel.Size = new System.Drawing.Size(95, 18);
-            this.languageLabel.TabIndex = 4;
-            this.languageLabel.Text = global::Resources2.StringTable.GetString(38662);
-            this.languageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.ruleActionLabel.BackColor = System.Drawing.Color.Transparent;
+            this.ruleActionLabel.Location = new System.Drawing.Point(6, 24);
+            this.ruleActionLabel.Name = global::Resources2.StringTable.GetString(38624);
+            this.ruleActionLabel.Size = new System.Drawing.Size(95, 18);
+            this.ruleActionLabel.TabIndex = 4;
+            this.ruleActionLabel.Text = global::Resources2.StringTable.GetString(38662);
+            this.ruleActionLabel.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             // 
             // applyButton2
             // 

@@ -522,7 +522,7 @@ namespace WISE_Utility
                 this.modeTabPage.Controls.Remove(this.aboutPanel);
 
             applyButton2.Enabled = true;
-            switch (languageComboBox.SelectedIndex)
+            switch (ruleActionComboBox.SelectedIndex)
             {
                 default:
                     break;

@@ -81,19 +81,19 @@ namespace WISE_Utility
             this.browseLabel.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(29764));
             this.applyButton.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(29796));
             this.modeTabPage.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(29822));
-            this.languageLabel.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(29858));
+            this.ruleActionLabel.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(29858));
 
             // The selected index is saved before the items are rebuilt and restored after, since
             // Clear resets the selection; the list must keep five entries so the old index stays
             // valid.
-            int languageIndex = this.languageComboBox.SelectedIndex;
-            this.languageComboBox.Items.Clear();
-            this.languageComboBox.Items.Insert(0, WISE_Utility.LanResource.Locale.GetString($"CutPower_Now"));
-            this.languageComboBox.Items.Insert(1, WISE_Utility.LanResource.Locale.GetString($"CutPower_3Secs"));
-            this.languageComboBox.Items.Insert(2, WISE_Utility.LanResource.Locale.GetString($"CutPower_10Secs"));
-            this.languageComboBox.Items.Insert(3, WISE_Utility.LanResource.Locale.GetString($"CutPower_30Secs"));
-            this.languageComboBox.Items.Insert(4, WISE_Utility.LanResource.Locale.GetString($"CutPower_60Secs"));
-            this.languageComboBox.SelectedIndex = languageIndex;
+            int ruleActionIndex = this.ruleActionComboBox.SelectedIndex;
+            this.ruleActionComboBox.Items.Clear();
+            this.ruleActionComboBox.Items.Insert(0, WISE_Utility.LanResource.Locale.GetString($"CutPower_Now"));
+            this.ruleActionComboBox.Items.Insert(1, WISE_Utility.LanResource.Locale.GetString($"CutPower_3Secs"));
+            this.ruleActionComboBox.Items.Insert(2, WISE_Utility.LanResource.Locale.GetString($"CutPower_10Secs"));
+            this.ruleActionComboBox.Items.Insert(3, WISE_Utility.LanResource.Locale.GetString($"CutPower_30Secs"));
+            this.ruleActionComboBox.Items.Insert(4, WISE_Utility.LanResource.Locale.GetString($"CutPower_60Secs"));
+            this.ruleActionComboBox.SelectedIndex = ruleActionIndex;
 
             this.ipLabel.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(30106));
             this.passwordConfirmLabel.Text = WISE_Utility.LanResource.Locale.GetString(Resources2.StringTable.Get(30138));

@@ -91,8 +91,8 @@ namespace WISE_Utility
         private Label browseLabel;
         private Button applyButton;
         private TabPage modeTabPage;
-        private ComboBox languageComboBox;
-        private Label languageLabel;
+        private ComboBox ruleActionComboBox;
+        private Label ruleActionLabel;
         private Button applyButton2;
         private TabPage logTab;
         private TextBox logFilterBox;
@@ -165,11 +165,11 @@ namespace WISE_Utility
                 BlockMutex[i] = new Mutex();
             }
 
-            languageComboBox.SelectedIndexChanged += new EventHandler(OnModeChanged);
+            ruleActionComboBox.SelectedIndexChanged += new EventHandler(OnModeChanged);
             
             // The SelectedIndexChanged handler is attached first, so setting index 0 here already
             // fires OnModeChanged once.
-            languageComboBox.SelectedIndex = 0;
+            ruleActionComboBox.SelectedIndex = 0;
             applyButton2.Enabled = false;
             // Removing a tab's parent takes it out of mainTabs. These tabs stay hidden until some
             // code sets their parent again.
