@@ -88,10 +88,10 @@ namespace WISE_Utility
                             this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.studioPath, this.studioFileName, this.passwordBox.Text);
                             break;
                         case ACTION.RuleBackup:
-                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.portBox.Text);
+                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.backupFolderBox.Text);
                             break;
                         case ACTION.RuleDebug:
-                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.aboutBox.Text);
+                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.debugFolderBox.Text);
                             break;
                         default:
                             throw new Exception("");
@@ -263,7 +263,7 @@ namespace WISE_Utility
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.logPathBox.Text = openFileDialog.FileName;
+                this.projectPathBox.Text = openFileDialog.FileName;
                 this.projectPath = openFileDialog.FileName;
                 this.projectName = openFileDialog.SafeFileName;
             }
@@ -272,7 +272,7 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateUi_Click(object o, EventArgs s)
         {
-            if (this.logPathBox.Text == "")
+            if (this.projectPathBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a valid project file!"), Locale.GetString("Notice"));
                 return;
@@ -332,13 +332,13 @@ namespace WISE_Utility
                 Directory.CreateDirectory(configFolder);
                 StreamWriter streamWriter = new StreamWriter(configFolder + ConfigFileName);
                 // With no project ID entered, "0000" is written in its place.
-                if (this.logFilterBox.Text == "")
+                if (this.projectIdBox.Text == "")
                 {
                     streamWriter.WriteLine("<CFG><ProID>0000</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
                 }
                 else
                 {
-                    streamWriter.WriteLine("<CFG><ProID>" + this.logFilterBox.Text + "</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
+                    streamWriter.WriteLine("<CFG><ProID>" + this.projectIdBox.Text + "</ProID><AlwaysActiveTask>False</AlwaysActiveTask>???????</CFG>");
                 }
                 streamWriter.WriteLine("<CFG><PrefixURL>http://files.wise-paas.com:28002</PrefixURL><MaxRetries>2</MaxRetries><Verification>True</Verification><UseWISEAgent>False</UseWISEAgent><EnableFOTA >True</EnableFOTA ></CFG>");
                 // The writer must be closed before zipping so the config text is flushed to disk.
@@ -537,7 +537,7 @@ namespace WISE_Utility
             openFileDialog.RestoreDirectory = true;
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                this.passwordConfirmBox.Text = openFileDialog.FileName;
+                this.studioPathBox.Text = openFileDialog.FileName;
                 this.studioPath = openFileDialog.FileName;
                 this.studioFileName = openFileDialog.SafeFileName;
             }
@@ -546,7 +546,7 @@ namespace WISE_Utility
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void UpdateRuleFromPC()
         {
-            if (this.passwordConfirmBox.Text == "")
+            if (this.studioPathBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select WISE-studio path!"), Locale.GetString("Notice"));
                 return;
@@ -580,14 +580,14 @@ namespace WISE_Utility
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                this.portBox.Text = folderBrowserDialog.SelectedPath;
+                this.backupFolderBox.Text = folderBrowserDialog.SelectedPath;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void BackupRule()
         {
-            if (this.portBox.Text == "")
+            if (this.backupFolderBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a path!"), Locale.GetString("Notice"));
                 return;
@@ -607,14 +607,14 @@ namespace WISE_Utility
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
-                this.aboutBox.Text = folderBrowserDialog.SelectedPath;
+                this.debugFolderBox.Text = folderBrowserDialog.SelectedPath;
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void DebugRule()
         {
-            if (this.aboutBox.Text == "")
+            if (this.debugFolderBox.Text == "")
             {
                 MessageBox.Show(Locale.GetString("Please select a path!"), Locale.GetString("Notice"));
                 return;

@@ -66,8 +66,8 @@ namespace WISE_Utility
             this.ruleActionLabel = new System.Windows.Forms.Label();
             this.applyButton2 = new System.Windows.Forms.Button();
             this.logTab = new System.Windows.Forms.TabPage();
-            this.logFilterBox = new System.Windows.Forms.TextBox();
-            this.logPathBox = new System.Windows.Forms.TextBox();
+            this.projectIdBox = new System.Windows.Forms.TextBox();
+            this.projectPathBox = new System.Windows.Forms.TextBox();
             this.logLabel = new System.Windows.Forms.Label();
             this.clearLogButton = new System.Windows.Forms.Button();
             this.exportLogButton = new System.Windows.Forms.Button();
@@ -86,19 +86,19 @@ namespace WISE_Utility
             this.passwordLabel = new System.Windows.Forms.Label();
             this.passwordBox = new System.Windows.Forms.TextBox();
             this.passwordButton = new System.Windows.Forms.Button();
-            this.passwordConfirmBox = new System.Windows.Forms.TextBox();
+            this.studioPathBox = new System.Windows.Forms.TextBox();
             this.passwordConfirmLabel = new System.Windows.Forms.Label();
             this.portTab = new System.Windows.Forms.TabPage();
             this.modeOnePanel = new System.Windows.Forms.Panel();
             this.portLabel = new System.Windows.Forms.Label();
             this.portPictureBox = new System.Windows.Forms.PictureBox();
             this.portButton = new System.Windows.Forms.Button();
-            this.portBox = new System.Windows.Forms.TextBox();
+            this.backupFolderBox = new System.Windows.Forms.TextBox();
             this.aboutTab = new System.Windows.Forms.TabPage();
             this.aboutPanel = new System.Windows.Forms.Panel();
             this.aboutPictureBox = new System.Windows.Forms.PictureBox();
             this.aboutButton = new System.Windows.Forms.Button();
-            this.aboutBox = new System.Windows.Forms.TextBox();
+            this.debugFolderBox = new System.Windows.Forms.TextBox();
             this.aboutLabel = new System.Windows.Forms.Label();
             this.contentPanel = new System.Windows.Forms.Panel();
             this.runButton = new System.Windows.Forms.Button();
@@ -582,8 +582,8 @@ namespace WISE_Utility
             // logTab
             // 
             this.logTab.BackColor = System.Drawing.Color.WhiteSmoke;
-            this.logTab.Controls.Add(this.logFilterBox);
-            this.logTab.Controls.Add(this.logPathBox);
+            this.logTab.Controls.Add(this.projectIdBox);
+            this.logTab.Controls.Add(this.projectPathBox);
             this.logTab.Controls.Add(this.logLabel);
             this.logTab.Controls.Add(this.clearLogButton);
             this.logTab.Controls.Add(this.exportLogButton);
@@ -598,22 +598,22 @@ namespace WISE_Utility
             this.logTab.Text = global::Resources2.StringTable.GetString(38772);
             this.logTab.UseVisualStyleBackColor = true;
             // 
-            // logFilterBox
+            // projectIdBox
             // 
-            this.logFilterBox.BackColor = System.Drawing.Color.White;
-            this.logFilterBox.Location = new System.Drawing.Point(137, 78);
-            this.logFilterBox.Name = global::Resources2.StringTable.GetString(38802);
-            this.logFilterBox.Size = new System.Drawing.Size(552, 25);
-            this.logFilterBox.TabIndex = 12;
+            this.projectIdBox.BackColor = System.Drawing.Color.White;
+            this.projectIdBox.Location = new System.Drawing.Point(137, 78);
+            this.projectIdBox.Name = global::Resources2.StringTable.GetString(38802);
+            this.projectIdBox.Size = new System.Drawing.Size(552, 25);
+            this.projectIdBox.TabIndex = 12;
             // 
-            // logPathBox
+            // projectPathBox
             // 
-            this.logPathBox.BackColor = System.Drawing.Color.White;
-            this.logPathBox.Location = new System.Drawing.Point(137, 13);
-            this.logPathBox.Name = global::Resources2.StringTable.GetString(38830);
-            this.logPathBox.ReadOnly = true;
-            this.logPathBox.Size = new System.Drawing.Size(552, 25);
-            this.logPathBox.TabIndex = 2;
+            this.projectPathBox.BackColor = System.Drawing.Color.White;
+            this.projectPathBox.Location = new System.Drawing.Point(137, 13);
+            this.projectPathBox.Name = global::Resources2.StringTable.GetString(38830);
+            this.projectPathBox.ReadOnly = true;
+            this.projectPathBox.Size = new System.Drawing.Size(552, 25);
+            this.projectPathBox.TabIndex = 2;
             // 
             // logLabel
             // 
@@ -758,7 +758,7 @@ namespace WISE_Utility
             this.modeTwoPanel.Controls.Add(this.passwordLabel);
             this.modeTwoPanel.Controls.Add(this.passwordBox);
             this.modeTwoPanel.Controls.Add(this.passwordButton);
-            this.modeTwoPanel.Controls.Add(this.passwordConfirmBox);
+            this.modeTwoPanel.Controls.Add(this.studioPathBox);
             this.modeTwoPanel.Controls.Add(this.passwordConfirmLabel);
             this.modeTwoPanel.Location = new System.Drawing.Point(0, 0);
             this.modeTwoPanel.Name = global::Resources2.StringTable.GetString(39574);
@@ -804,15 +804,15 @@ namespace WISE_Utility
             this.passwordButton.UseVisualStyleBackColor = true;
             this.passwordButton.Click += new System.EventHandler(this.BrowseStudio_Click);
             // 
-            // passwordConfirmBox
+            // studioPathBox
             // 
-            this.passwordConfirmBox.BackColor = System.Drawing.Color.White;
-            this.passwordConfirmBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(39830), 11.25F);
-            this.passwordConfirmBox.Location = new System.Drawing.Point(107, 62);
-            this.passwordConfirmBox.Name = global::Resources2.StringTable.GetString(39844);
-            this.passwordConfirmBox.ReadOnly = true;
-            this.passwordConfirmBox.Size = new System.Drawing.Size(552, 25);
-            this.passwordConfirmBox.TabIndex = 10;
+            this.studioPathBox.BackColor = System.Drawing.Color.White;
+            this.studioPathBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(39830), 11.25F);
+            this.studioPathBox.Location = new System.Drawing.Point(107, 62);
+            this.studioPathBox.Name = global::Resources2.StringTable.GetString(39844);
+            this.studioPathBox.ReadOnly = true;
+            this.studioPathBox.Size = new System.Drawing.Size(552, 25);
+            this.studioPathBox.TabIndex = 10;
             // 
             // passwordConfirmLabel
             // 
@@ -840,7 +840,7 @@ namespace WISE_Utility
             this.modeOnePanel.Controls.Add(this.portLabel);
             this.modeOnePanel.Controls.Add(this.portPictureBox);
             this.modeOnePanel.Controls.Add(this.portButton);
-            this.modeOnePanel.Controls.Add(this.portBox);
+            this.modeOnePanel.Controls.Add(this.backupFolderBox);
             this.modeOnePanel.Location = new System.Drawing.Point(0, 0);
             this.modeOnePanel.Name = global::Resources2.StringTable.GetString(40010);
             this.modeOnePanel.Size = new System.Drawing.Size(946, 195);
@@ -875,15 +875,15 @@ namespace WISE_Utility
             this.portButton.UseVisualStyleBackColor = true;
             this.portButton.Click += new System.EventHandler(this.BrowseBackupFolder_Click);
             // 
-            // portBox
+            // backupFolderBox
             // 
-            this.portBox.BackColor = System.Drawing.Color.White;
-            this.portBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(40184), 11.25F);
-            this.portBox.Location = new System.Drawing.Point(107, 62);
-            this.portBox.Name = global::Resources2.StringTable.GetString(40198);
-            this.portBox.ReadOnly = true;
-            this.portBox.Size = new System.Drawing.Size(552, 25);
-            this.portBox.TabIndex = 10;
+            this.backupFolderBox.BackColor = System.Drawing.Color.White;
+            this.backupFolderBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(40184), 11.25F);
+            this.backupFolderBox.Location = new System.Drawing.Point(107, 62);
+            this.backupFolderBox.Name = global::Resources2.StringTable.GetString(40198);
+            this.backupFolderBox.ReadOnly = true;
+            this.backupFolderBox.Size = new System.Drawing.Size(552, 25);
+            this.backupFolderBox.TabIndex = 10;
             // 
             // aboutTab
             // 
@@ -901,7 +901,7 @@ namespace WISE_Utility
             this.aboutPanel.BackColor = System.Drawing.Color.Transparent;
             this.aboutPanel.Controls.Add(this.aboutPictureBox);
             this.aboutPanel.Controls.Add(this.aboutButton);
-            this.aboutPanel.Controls.Add(this.aboutBox);
+            this.aboutPanel.Controls.Add(this.debugFolderBox);
             this.aboutPanel.Controls.Add(this.aboutLabel);
             this.aboutPanel.Location = new System.Drawing.Point(0, 0);
             this.aboutPanel.Name = global::Resources2.StringTable.GetString(40308);
@@ -928,15 +928,15 @@ namespace WISE_Utility
             this.aboutButton.UseVisualStyleBackColor = true;
             this.aboutButton.Click += new System.EventHandler(this.BrowseDebugFolder_Click);
             // 
-            // aboutBox
+            // debugFolderBox
             // 
-            this.aboutBox.BackColor = System.Drawing.Color.White;
-            this.aboutBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(40416), 11.25F);
-            this.aboutBox.Location = new System.Drawing.Point(107, 62);
-            this.aboutBox.Name = global::Resources2.StringTable.GetString(40430);
-            this.aboutBox.ReadOnly = true;
-            this.aboutBox.Size = new System.Drawing.Size(552, 25);
-            this.aboutBox.TabIndex = 10;
+            this.debugFolderBox.BackColor = System.Drawing.Color.White;
+            this.debugFolderBox.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(40416), 11.25F);
+            this.debugFolderBox.Location = new System.Drawing.Point(107, 62);
+            this.debugFolderBox.Name = global::Resources2.StringTable.GetString(40430);
+            this.debugFolderBox.ReadOnly = true;
+            this.debugFolderBox.Size = new System.Drawing.Size(552, 25);
+            this.debugFolderBox.TabIndex = 10;
             // 
             // aboutLabel
             // 

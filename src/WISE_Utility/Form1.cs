@@ -95,8 +95,8 @@ namespace WISE_Utility
         private Label ruleActionLabel;
         private Button applyButton2;
         private TabPage logTab;
-        private TextBox logFilterBox;
-        private TextBox logPathBox;
+        private TextBox projectIdBox;
+        private TextBox projectPathBox;
         private Label logLabel;
         private Button clearLogButton;
         private Button exportLogButton;
@@ -115,19 +115,19 @@ namespace WISE_Utility
         private Label passwordLabel;
         private TextBox passwordBox;
         private Button passwordButton;
-        private TextBox passwordConfirmBox;
+        private TextBox studioPathBox;
         private Label passwordConfirmLabel;
         private TabPage portTab;
         private Panel modeOnePanel;
         private Label portLabel;
         private PictureBox portPictureBox;
         private Button portButton;
-        private TextBox portBox;
+        private TextBox backupFolderBox;
         private TabPage aboutTab;
         private Panel aboutPanel;
         private PictureBox aboutPictureBox;
         private Button aboutButton;
-        private TextBox aboutBox;
+        private TextBox debugFolderBox;
         private Label aboutLabel;
         private ToolTip passwordToolTip;
 

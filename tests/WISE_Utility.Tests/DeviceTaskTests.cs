@@ -211,7 +211,7 @@ namespace WISE_Utility.Tests
                 string zip = app.OnUi(() =>
                 {
                     // What BrowseProject_Click and the project ID box leave for UpdateUi_Click.
-                    AppFixture.Field<TextBox>(app.Form, "logFilterBox").Text = "1234";
+                    AppFixture.Field<TextBox>(app.Form, "projectIdBox").Text = "1234";
                     typeof(Form1).GetField("projectPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(app.Form, Path.GetFullPath("screens.prj"));
                     Assert.True((bool)AppFixture.Call(app.Form, "PackProject"));
                     return AppFixture.Field<string>(app.Form, "packagePath");
