@@ -70,28 +70,28 @@ namespace WISE_Utility
                         case ACTION.GetDeviceInfo:
                             // Workers share mutexes round-robin by position, so with 3 mutexes,
                             // workers 0, 3 and 6 share BlockMutex[0].
-                            this.workers[i] = new DeviceConfigWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password);
+                            this.workers[i] = new DeviceConfigWorker(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password);
                             break;
                         case ACTION.Firmware_Update:
-                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.firmwarePath, this.firmwareFileName);
+                            this.workers[i] = new StatusPolling.ActivationWorker(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password, this.firmwarePath, this.firmwareFileName);
                             break;
                         case ACTION.UI_Update:
-                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.packagePath, this.packageName);
+                            this.workers[i] = new ActivationWorkers.ActivationTask(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password, this.packagePath, this.packageName);
                             break;
                         case ACTION.UI_Reset:
-                            this.workers[i] = new UiResetWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password);
+                            this.workers[i] = new UiResetWorker(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password);
                             break;
                         case ACTION.RuleUpdate_FormDevice:
-                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.sourceRuleName, this.sourcePassword);
+                            this.workers[i] = new ConfigSync.ConfigSyncTask(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password, this.sourceRuleName, this.sourcePassword);
                             break;
                         case ACTION.RuleUpdate_FormPC:
-                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.studioPath, this.studioFileName, this.passwordBox.Text);
+                            this.workers[i] = new WiseInstaller.Activation.ActivationTask(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password, this.studioPath, this.studioFileName, this.passwordBox.Text);
                             break;
                         case ACTION.RuleBackup:
-                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.backupFolderBox.Text);
+                            this.workers[i] = new RuleBackupWorker(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password, this.backupFolderBox.Text);
                             break;
                         case ACTION.RuleDebug:
-                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.tab_row], this, row, ip, password, this.debugFolderBox.Text);
+                             this.workers[i] = new RuleDebugWorker(this.BlockMutex[i % this.blockMutexCount], this, row, ip, password, this.debugFolderBox.Text);
                             break;
                         default:
                             throw new Exception("");

@@ -40,7 +40,7 @@ namespace WISE_Utility
 
             // Writes back to the step2 row just appended, so the index must be taken after
             // Rows.Add and excludes the trailing new-row placeholder.
-            currentTask = new DeviceConfigWorker(BlockMutex[0 % tab_row], this,
+            currentTask = new DeviceConfigWorker(BlockMutex[0 % blockMutexCount], this,
                                                  step2DataGridView.Rows.Count - 1,
                                                  selectedIP,
                                                  InputPasswordForm.password);

@@ -249,7 +249,7 @@ namespace WISE_Utility
                 step2DataGridViewUpdateRowsValue(s.RowIndex, Resources2.StringTable.Get(32140), this.InputPasswordForm.password, Color.Black, false);
             }
             // The worker always takes the first mutex, since 0 modulo any count is 0.
-            currentTask = new DeviceConfigWorker(BlockMutex[0 % tab_row], this, s.RowIndex, step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32172)].Value.ToString(), Convert.ToString(step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32140)].Value));
+            currentTask = new DeviceConfigWorker(BlockMutex[0 % blockMutexCount], this, s.RowIndex, step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32172)].Value.ToString(), Convert.ToString(step2DataGridView.Rows[s.RowIndex].Cells[Resources2.StringTable.Get(32140)].Value));
             taskThread = new Thread(new ThreadStart(currentTask.Run));
             taskThread.Start();
             // A second thread waits on the job thread so the UI thread is never blocked by the

@@ -10,7 +10,7 @@ namespace WISE_Utility
     public partial class Form1 : Form
     {
         public Mutex[] BlockMutex;
-        int tab_row = 5;
+        int blockMutexCount = 5;
         public Hashtable IP_Table, PW_Table;
         public bool step1DataGridViewLocked = false;
         public bool step2DataGridViewLocked = false;
@@ -157,9 +157,9 @@ namespace WISE_Utility
             step2DataGridView.RowsRemoved += this.OnStep2RowsRemoved;
             step2DataGridView.Columns[pathColumn.Name].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleLeft;
 
-            // One mutex is created per entry of tab_row, which is 5.
-            BlockMutex = new Mutex[tab_row];
-            for (int i = 0; i < tab_row; i++)
+            // blockMutexCount is 5, so five mutexes are created.
+            BlockMutex = new Mutex[blockMutexCount];
+            for (int i = 0; i < blockMutexCount; i++)
             {
 
                 BlockMutex[i] = new Mutex();
