@@ -28,7 +28,7 @@ namespace ConfigSync
         int ddnsFlag;
         int iotstarFlag;
         string certificateName;
-        public ConfigSyncTask(Mutex o, Form1 s, int t, string u, string v, string w, string x) : base(o, s, t, u, v)
+        public ConfigSyncTask(Mutex mutex, Form1 form, int row, string deviceAddress, string devicePassword, string sourceRuleName, string sourcePassword) : base(mutex, form, row, deviceAddress, devicePassword)
         {
             // A flag of -1 means the device did not report that setting group.
             // RequestConfiguration omits any attribute whose flag is still -1. The values 0 and 1
@@ -43,9 +43,9 @@ namespace ConfigSync
             ddnsFlag = -1;
             iotstarFlag = -1;
 
-            configFileName = Resources2.StringTable.SawvYmGoRk(17676) + w + Resources2.StringTable.SawvYmGoRk(17698);
-            certificateFileName = Resources2.StringTable.SawvYmGoRk(17710) + w + Resources2.StringTable.SawvYmGoRk(17740);
-            importParameter = x;
+            configFileName = Resources2.StringTable.SawvYmGoRk(17676) + sourceRuleName + Resources2.StringTable.SawvYmGoRk(17698);
+            certificateFileName = Resources2.StringTable.SawvYmGoRk(17710) + sourceRuleName + Resources2.StringTable.SawvYmGoRk(17740);
+            importParameter = sourcePassword;
         }
         public override void Run()
         {

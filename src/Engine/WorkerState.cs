@@ -10,8 +10,8 @@ namespace Engine
     /// </summary>
     class WorkerState : TaskCore.ConfigTask
     {
-        public WorkerState(Mutex mutex, Form1 form, int key, string ip, string password)
-            : base(mutex, form, key, ip, password)
+        public WorkerState(Mutex mutex, Form1 form, int row, string deviceAddress, string devicePassword)
+            : base(mutex, form, row, deviceAddress, devicePassword)
         {
         }
 

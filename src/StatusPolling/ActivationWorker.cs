@@ -17,20 +17,18 @@ namespace StatusPolling
     /// </summary>
     class ActivationWorker : ConfigTask
     {
-        public string LicenseKey;
-        public string ActivationCode;
+        public string FirmwarePath;
+        public string FirmwareName;
 
         /// <summary>
-        /// m is the mutex shared with other jobs. f, i, t and l go unchanged to ConfigTask.
+        /// mutex is shared with other jobs. It and the next four arguments go unchanged to
+        /// ConfigTask.
         /// </summary>
-        public ActivationWorker(Mutex m, Form1 f, int i, string t, string l, string licenseKey, string activationCode)
-            : base(m, f, i, t, l)
+        public ActivationWorker(Mutex mutex, Form1 form, int row, string deviceAddress, string devicePassword, string firmwarePath, string firmwareName)
+            : base(mutex, form, row, deviceAddress, devicePassword)
         {
-            this.LicenseKey = "";
-            this.ActivationCode = "";
-
-            this.LicenseKey = licenseKey;
-            this.ActivationCode = activationCode;
+            this.FirmwarePath = firmwarePath;
+            this.FirmwareName = firmwareName;
         }
 
         /// <summary>
@@ -55,7 +53,7 @@ namespace StatusPolling
                     // about 18 digits long.
                     string imagePath = "/storage/sdcard0/Firmware/" + DeviceAddress + "_" + DateTime.Now.Ticks.ToString();
 
-                    if (UploadFile(imagePath, LicenseKey, ActivationCode, "Fail", "Success"))
+                    if (UploadFile(imagePath, FirmwarePath, FirmwareName, "Fail", "Success"))
                     {
 
                         if (upgradeCommand("Success"))
@@ -106,7 +104,7 @@ namespace StatusPolling
         /// </summary>
         bool upgradeCommand(string status)
         {
-            string sCommand = "<Command name=\"upgrade\" timeout=\"" + SessionId + "\" event=\"" + ActivationCode + "\" sender=\"" + status + "\" />";
+            string sCommand = "<Command name=\"upgrade\" timeout=\"" + SessionId + "\" event=\"" + FirmwareName + "\" sender=\"" + status + "\" />";
             string xmlReceived = SendCommand(sCommand, 10);
 
             if (xmlReceived == null)
@@ -156,7 +154,7 @@ namespace StatusPolling
             int retryCheckCount = 0;
             while (true)
             {
-                string sCommand = "<Command name=\"getstatus\" timeout=\"" + SessionId + "\" event=\"" + ActivationCode + "\" />";
+                string sCommand = "<Command name=\"getstatus\" timeout=\"" + SessionId + "\" event=\"" + FirmwareName + "\" />";
                 string xmlReceived = SendCommand(sCommand, 10);
 
                 if (xmlReceived == null)

@@ -17,9 +17,9 @@ namespace WiseInstaller.Activation
       /// the configuration uploaded in Run.
       /// </summary>
       [MethodImpl(MethodImplOptions.NoInlining)]
-      public ActivationTask(Mutex mutex, WISE_Utility.Form1 form, int rowIndex, string deviceAddress, string deviceId,
+      public ActivationTask(Mutex mutex, WISE_Utility.Form1 form, int rowIndex, string deviceAddress, string devicePassword,
           string configFilePath, string configFileName, string configType)
-          : base(mutex, form, rowIndex, deviceAddress, deviceId)
+          : base(mutex, form, rowIndex, deviceAddress, devicePassword)
       {
          // Every section flag starts at -1, meaning the device's file does not contain that
          // section. CheckConfigFile sets a flag to 0 or 1 only for sections the device lists, and
