@@ -51,8 +51,8 @@ namespace ConfigSync
         {
             // Total passed with every step index, 1 through 6, so the same total must be used if
             // steps are added or removed.
-            double z = 6;
-            bool ac;
+            double stepCount = 6;
+            bool succeeded;
             try
             {
                 // The wait is inside the try so that every path reaches a ReleaseMutex. That is
@@ -66,21 +66,21 @@ namespace ConfigSync
                 if (TryConnect())
                 {
                     Login();
-                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(17752), FormatProgress(1,z), Color.Black, false);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(17752), FormatProgress(1,stepCount), Color.Black, false);
                     GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(17784), Locale.GetString(Resources2.StringTable.SawvYmGoRk(17812)), Color.Blue, true);
 
                     // Appending the current tick count keeps the name different on every run, even
                     // for the same device.
-                    string _modelName = Resources2.StringTable.SawvYmGoRk(17858) + DeviceAddress + Resources2.StringTable.SawvYmGoRk(17876) + DateTime.Now.Ticks.ToString();
-                    string _localFirmwareFilePath = Environment.CurrentDirectory + Resources2.StringTable.SawvYmGoRk(17922) + configFileName;
+                    string uploadTarget = Resources2.StringTable.SawvYmGoRk(17858) + DeviceAddress + Resources2.StringTable.SawvYmGoRk(17876) + DateTime.Now.Ticks.ToString();
+                    string localConfigFilePath = Environment.CurrentDirectory + Resources2.StringTable.SawvYmGoRk(17922) + configFileName;
 
-                    if (File.Exists(_localFirmwareFilePath))
+                    if (File.Exists(localConfigFilePath))
                     {
-                        ac = UploadFile(_modelName, _localFirmwareFilePath, configFileName,Resources2.StringTable.SawvYmGoRk(17938),Resources2.StringTable.SawvYmGoRk(17950));
+                        succeeded = UploadFile(uploadTarget, localConfigFilePath, configFileName,Resources2.StringTable.SawvYmGoRk(17938),Resources2.StringTable.SawvYmGoRk(17950));
                         
-                        if (ac)
+                        if (succeeded)
                         {
-                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18002), FormatProgress(2, z), Color.Black, false);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18002), FormatProgress(2, stepCount), Color.Black, false);
 
                             // Exceptions from the four device steps are caught here and shown on
                             // the grid. Execution then falls through to the shared cleanup instead
@@ -88,28 +88,28 @@ namespace ConfigSync
                             // response node or attribute in any step end up here as exceptions.
                             try
                             {
-                                ac = QueryImportItems();
-                                if (ac)
+                                succeeded = QueryImportItems();
+                                if (succeeded)
                                 {
-                                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18034), FormatProgress(3, z), Color.Black, false);
-                                    ac = RequestConfiguration();
-                                    if (ac)
+                                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18034), FormatProgress(3, stepCount), Color.Black, false);
+                                    succeeded = RequestConfiguration();
+                                    if (succeeded)
                                     {
-                                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18066), FormatProgress(4, z), Color.Black, false);
-                                        ac = ApplyConfiguration();
-                                        if (ac)
+                                        GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18066), FormatProgress(4, stepCount), Color.Black, false);
+                                        succeeded = ApplyConfiguration();
+                                        if (succeeded)
                                         {
-                                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18098), FormatProgress(5, z), Color.Black, false);
-                                            ac = WaitForCompletion();
+                                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18098), FormatProgress(5, stepCount), Color.Black, false);
+                                            succeeded = WaitForCompletion();
 
                                         }
                                     }
                                 }
                                 
                             }
-                            catch (System.Exception eee_)
+                            catch (System.Exception ex)
                             {
-                                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18130), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18158)) + eee_.Message, Color.Red, true);
+                                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18130), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18158)) + ex.Message, Color.Red, true);
                             }
                             
                         }
@@ -126,7 +126,7 @@ namespace ConfigSync
                                 Logout();
                                 
                             }
-                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18288), FormatProgress(6, z), Color.Black, false);
+                            GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18288), FormatProgress(6, stepCount), Color.Black, false);
                             Disconnect();
                             TaskMutex.ReleaseMutex();
                             return;
