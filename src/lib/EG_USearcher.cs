@@ -102,20 +102,20 @@ namespace lib
         /// Quiet time in milliseconds after which a search listener stops; set by
         /// USearch_SetOptions.
         /// </summary>
-        private static int SearcOption = 1000;
+        private static int _quietTimeout = 1000;
         private static int _inist_listen_port = 0;
         /// <summary>
         /// Poll interval in milliseconds while no datagram is waiting.
         /// </summary>
-        private static int _searchTimeout = 10;
+        private static int _pollInterval = 10;
         /// <summary>
         /// Listener mode: 0 collects search replies, 1 waits for a configure confirmation, -1 means
         /// idle.
         /// </summary>
-        private static int SearchTimeout = -1;
+        private static int _listenMode = -1;
         private static string ConfigBackStr = string.Empty;
         private static string M_SearcMatchStr = string.Empty;
-        private static Thread ThreadID;
+        private static Thread _listenThread;
         private static UdpClient udpClient_Received;
         private static UdpClient udpClient_Send;
         private static List<UdpModuleInfo> udpModuleInfoList;
@@ -157,7 +157,7 @@ namespace lib
                     udpClient_Received.Close();
                 }
                 udpClient_Received = null;
-                ThreadID = null;
+                _listenThread = null;
             }
             catch
             {
@@ -170,7 +170,7 @@ namespace lib
         /// </summary>
         private static void Listen()
         {
-            int num = 0;
+            int quietMs = 0;
             try
             {
                 IPEndPoint remoteEP = new IPEndPoint(0L, 0);
@@ -189,51 +189,51 @@ namespace lib
                         {
                             // In configure mode the first confirmation ends the listener, which
                             // also releases the wait in USearch_ConfigModule.
-                            if ((SearchTimeout == 1) && message.Contains("Alias=Configure Back"))
+                            if ((_listenMode == 1) && message.Contains("Alias=Configure Back"))
                             {
                                 ConfigBackStr = message;
                                 break;
                             }
-                            if (SearchTimeout == 0)
+                            if (_listenMode == 0)
                             {
                                 UdpModuleInfo item = new UdpModuleInfo(message);
                                 // An empty match string matches every module, because any string
                                 // contains the empty string.
                                 if (item.NameStr.Contains(M_SearcMatchStr) || item.AliasStr.Contains(M_SearcMatchStr))
                                 {
-                                    bool flag = false;
-                                    foreach (UdpModuleInfo info2 in udpModuleInfoList)
+                                    bool isDuplicate = false;
+                                    foreach (UdpModuleInfo stored in udpModuleInfoList)
                                     {
                                         // Replies identical to one already stored are dropped, so
                                         // a module answering on several interfaces is listed once.
-                                        if (info2.AllInfoStr.EndsWith(message))
+                                        if (stored.AllInfoStr.EndsWith(message))
                                         {
-                                            flag = true;
+                                            isDuplicate = true;
                                         }
                                     }
-                                    if (!flag)
+                                    if (!isDuplicate)
                                     {
                                         udpModuleInfoList.Add(item);
                                     }
                                 }
                             }
                             // Any received datagram resets the quiet timer, so the search lasts
-                            // until SearcOption milliseconds pass with nothing arriving.
+                            // until _quietTimeout milliseconds pass with nothing arriving.
                             if (!_is_search_end)
                             {
-                                num = 0;
+                                quietMs = 0;
                             }
                         }
                     }
                     else
                     {
-                        Thread.Sleep(_searchTimeout);
+                        Thread.Sleep(_pollInterval);
                         // The quiet timer only counts while a search is marked as running; with
                         // 1000 ms and 10 ms polls, about 100 empty polls end it.
                         if (!_is_search_end)
                         {
-                            num += _searchTimeout;
-                            if (num > SearcOption)
+                            quietMs += _pollInterval;
+                            if (quietMs > _quietTimeout)
                             {
                                 break;
                             }
@@ -246,7 +246,7 @@ namespace lib
             }
             // Reset on every exit path, including exceptions, so waiting callers are never left
             // spinning.
-            SearchTimeout = -1;
+            _listenMode = -1;
             _is_search_end = true;
         }
 
@@ -263,7 +263,7 @@ namespace lib
                 {
                     Thread.Sleep(10);
                 }
-                SearchTimeout = 0;
+                _listenMode = 0;
                 udpModuleInfoList.Clear();
                 // Discards at most one stale datagram left from an earlier exchange before
                 // collecting new replies.
@@ -304,8 +304,8 @@ namespace lib
                     }
                     _is_search_end = false;
                     _StopListen = false;
-                    ThreadID = new Thread(Listen);
-                    ThreadID.Start();
+                    _listenThread = new Thread(Listen);
+                    _listenThread.Start();
                     num = 0;
                 }
                 else
@@ -434,7 +434,7 @@ namespace lib
                 {
                     Thread.Sleep(10);
                 }
-                SearchTimeout = 1;
+                _listenMode = 1;
                 if (udpClient_Received.Available > 0)
                 {
                     IPEndPoint remoteEP = new IPEndPoint(0L, 0);
@@ -445,8 +445,8 @@ namespace lib
                 // it exits, either on a confirmation or on the quiet timeout, however fast the
                 // module replies.
                 _is_search_end = false;
-                ThreadID = new Thread(Listen);
-                ThreadID.Start();
+                _listenThread = new Thread(Listen);
+                _listenThread.Start();
                 byte[] bytes = Encoding.ASCII.GetBytes(builder.ToString());
                 IPEndPoint endPoint = new IPEndPoint(IPAddress.Parse(ipStr), 57188);
                 udpClient_Send?.Close();
@@ -499,7 +499,7 @@ namespace lib
         public static int USearch_SetOptions(ulong searchtimeout, int findNumber, string searchMatchStr)
         {
             // Only the timeout and match string are used; findNumber is ignored.
-            SearcOption = int.Parse(searchtimeout.ToString());
+            _quietTimeout = int.Parse(searchtimeout.ToString());
             M_SearcMatchStr = searchMatchStr;
             return 1;
         }
