@@ -41,11 +41,11 @@ namespace Networking.Host
         {
             List<string> list = new List<string>();
             string ipAddress = string.Empty;
-            foreach (NetworkInterface interface2 in NetworkInterface.GetAllNetworkInterfaces())
+            foreach (NetworkInterface networkInterface in NetworkInterface.GetAllNetworkInterfaces())
             {
-                if ((interface2.Supports(NetworkInterfaceComponent.IPv4) && (interface2.OperationalStatus == OperationalStatus.Up)))
+                if ((networkInterface.Supports(NetworkInterfaceComponent.IPv4) && (networkInterface.OperationalStatus == OperationalStatus.Up)))
                 {
-                    foreach (UnicastIPAddressInformation information in interface2.GetIPProperties().UnicastAddresses)
+                    foreach (UnicastIPAddressInformation information in networkInterface.GetIPProperties().UnicastAddresses)
                     {
                         if (information.Address.AddressFamily == AddressFamily.InterNetwork)
                         {
