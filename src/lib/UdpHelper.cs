@@ -38,11 +38,11 @@ namespace lib
             U_Index.Clear();
             try
             {
-                int num3;
+                int result;
                 if (!UdpSearcher.IsUdpInited)
                 {
-                    num3 = UdpSearcher.USearch_Init(54321);
-                    if (num3 != 0)
+                    result = UdpSearcher.USearch_Init(54321);
+                    if (result != 0)
                     {
                         return;
                     }
@@ -54,31 +54,31 @@ namespace lib
                 UdpSearcher.USearch_SetOptions(3000UL, 0, DeviceName);
                 Thread.Sleep(100);
 
-                num3 = UdpSearcher.USearch_BroadcastStart(SearchAddress, 57188, "UDP SEARCH address");
-                if (num3 < 0)
+                result = UdpSearcher.USearch_BroadcastStart(SearchAddress, 57188, "UDP SEARCH address");
+                if (result < 0)
                 {
-                    if (num3 == -1)
+                    if (result == -1)
                     {
                         MessageBox.Show("TimTutor Run-Time Error '12': Please check your netwrok, donot found tne network device!");
                     }
                     return;
                 }
 
-                int num4 = 0;
-                int num5;
-                int num6 = 0;
+                int readCount = 0;
+                int foundCount;
+                int idlePolls = 0;
                 // Reads new entries as they arrive; after the listener finishes, it needs four
                 // idle 200 ms polls before leaving.
                 while (true)
                 {
-                    num5 = UdpSearcher.USearch_GetCount();
-                    if (num4 < num5)
+                    foundCount = UdpSearcher.USearch_GetCount();
+                    if (readCount < foundCount)
                     {
-                        num4++;
-                        num3 = ReadModuleInfo(num4);
-                        if (num3 < 0)
+                        readCount++;
+                        result = ReadModuleInfo(readCount);
+                        if (result < 0)
                         {
-                            num4--;
+                            readCount--;
                             break;
                         }
                         Thread.Sleep(200);
@@ -87,9 +87,9 @@ namespace lib
                     Thread.Sleep(200);
                     if (UdpSearcher.USearch_GetState() != 1)
                     {
-                        num6++;
+                        idlePolls++;
                     }
-                    if (num6 > 3)
+                    if (idlePolls > 3)
                     {
                         break;
                     }
