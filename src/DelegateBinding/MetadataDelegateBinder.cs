@@ -35,7 +35,7 @@ namespace DelegateBinding
         // The field's own token is in table 0x04, so adding 0x06000000 gives table 0x0A with the
         // same row. ResolveMethod throws if that token is not a method.
         MethodInfo method = (MethodInfo) MetadataDelegateBinder.ManifestModule.ResolveMethod(field.MetadataToken + 100663296 /*0x06000000*/);
-        field.SetValue((object) null, (object) (MulticastDelegate) Delegate.CreateDelegate(type, method));
+        field.SetValue(null, (MulticastDelegate) Delegate.CreateDelegate(type, method));
       }
     }
 
