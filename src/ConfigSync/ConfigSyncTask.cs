@@ -611,7 +611,7 @@ namespace ConfigSync
         {
             // Counts only replies that return null. Busy replies loop without adding to it, and it
             // is never reset.
-            int num4 = 0;
+            int retries = 0;
             // Fixed wait before the first poll, giving the device time to start applying.
             Thread.Sleep(10000);
             
@@ -626,14 +626,14 @@ namespace ConfigSync
                     // through 12, the count is raised and the loop waits 5 s. That means 13
                     // retries, about 65 s of waiting beyond the initial 10 s, plus the time each
                     // request takes.
-                    if (num4 > 12)
+                    if (retries > 12)
                     {
                         GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21584), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21612)), Color.Red, true);
                         return false;
                     }
                     else
                     {
-                        num4++;
+                        retries++;
                         Thread.Sleep(5000);
                         continue;
                     }
