@@ -42,7 +42,7 @@ namespace WISE_Utility
             this.secondPanel = new System.Windows.Forms.Panel();
             this.secondPanelPictureBox = new System.Windows.Forms.PictureBox();
             this.hintLabel = new System.Windows.Forms.Label();
-            this.step1Label = new System.Windows.Forms.Label();
+            this.step2Label = new System.Windows.Forms.Label();
             this.step2DataGridView = new System.Windows.Forms.DataGridView();
             this.actionColumn = new System.Windows.Forms.DataGridViewButtonColumn();
             this.nameColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -112,7 +112,7 @@ namespace WISE_Utility
             this.idColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.statusColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.messageColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.step2Label = new System.Windows.Forms.Label();
+            this.step1Label = new System.Windows.Forms.Label();
             this.mainToolTip = new System.Windows.Forms.ToolTip(this.components);
             this.actionToolTip = new System.Windows.Forms.ToolTip(this.components);
             this.hintToolTip = new System.Windows.Forms.ToolTip(this.components);
@@ -220,7 +220,7 @@ namespace WISE_Utility
             this.step2Panel.Controls.Add(this.importButton);
             this.step2Panel.Controls.Add(this.exportButton);
             this.step2Panel.Controls.Add(this.secondPanel);
-            this.step2Panel.Controls.Add(this.step1Label);
+            this.step2Panel.Controls.Add(this.step2Label);
             this.step2Panel.Controls.Add(this.step2DataGridView);
             this.step2Panel.Location = new System.Drawing.Point(7, 312);
             this.step2Panel.Name = global::Resources2.StringTable.GetString(37074);
@@ -287,17 +287,17 @@ namespace WISE_Utility
             this.hintLabel.TabIndex = 21;
             this.hintLabel.Text = global::Resources2.StringTable.GetString(37284);
             // 
-            // step1Label
+            // step2Label
             // 
-            this.step1Label.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
-            this.step1Label.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.step1Label.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(37308), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-            this.step1Label.Location = new System.Drawing.Point(5, 2);
-            this.step1Label.Name = global::Resources2.StringTable.GetString(37320);
-            this.step1Label.Size = new System.Drawing.Size(951, 35);
-            this.step1Label.TabIndex = 45;
-            this.step1Label.Text = global::Resources2.StringTable.GetString(37354);
-            this.step1Label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.step2Label.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.step2Label.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.step2Label.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(37308), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+            this.step2Label.Location = new System.Drawing.Point(5, 2);
+            this.step2Label.Name = global::Resources2.StringTable.GetString(37320);
+            this.step2Label.Size = new System.Drawing.Size(951, 35);
+            this.step2Label.TabIndex = 45;
+            this.step2Label.Text = global::Resources2.StringTable.GetString(37354);
+            this.step2Label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // step2DataGridView
             // 
@@ -955,7 +955,7 @@ namespace WISE_Utility
             this.contentPanel.Controls.Add(this.progressPanelHost);
             this.contentPanel.Controls.Add(this.statusLabel);
             this.contentPanel.Controls.Add(this.step1DataGridView);
-            this.contentPanel.Controls.Add(this.step2Label);
+            this.contentPanel.Controls.Add(this.step1Label);
             this.contentPanel.Location = new System.Drawing.Point(7, 28);
             this.contentPanel.Name = global::Resources2.StringTable.GetString(40548);
             this.contentPanel.Size = new System.Drawing.Size(960, 278);
@@ -1101,17 +1101,17 @@ namespace WISE_Utility
             this.messageColumn.Resizable = System.Windows.Forms.DataGridViewTriState.False;
             this.messageColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
-            // step2Label
+            // step1Label
             // 
-            this.step2Label.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
-            this.step2Label.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.step2Label.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(41108), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
-            this.step2Label.Location = new System.Drawing.Point(5, 2);
-            this.step2Label.Name = global::Resources2.StringTable.GetString(41120);
-            this.step2Label.Size = new System.Drawing.Size(951, 35);
-            this.step2Label.TabIndex = 42;
-            this.step2Label.Text = global::Resources2.StringTable.GetString(41154);
-            this.step2Label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.step1Label.BackColor = System.Drawing.SystemColors.GradientInactiveCaption;
+            this.step1Label.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.step1Label.Font = new System.Drawing.Font(global::Resources2.StringTable.GetString(41108), 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(136)));
+            this.step1Label.Location = new System.Drawing.Point(5, 2);
+            this.step1Label.Name = global::Resources2.StringTable.GetString(41120);
+            this.step1Label.Size = new System.Drawing.Size(951, 35);
+            this.step1Label.TabIndex = 42;
+            this.step1Label.Text = global::Resources2.StringTable.GetString(41154);
+            this.step1Label.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // Form1
             // 

@@ -38,7 +38,7 @@ namespace WISE_Utility
             this.toolMenuItem.Text = LanResource.Locale.GetString($"Tool_features");
             this.helpMenuItem.Text = LanResource.Locale.GetString($"Help_Title");
             this.cancelMenuItem.Text = LanResource.Locale.GetString($"About_Title");
-            this.step2Label.Text = LanResource.Locale.GetString($"LAN_Title");
+            this.step1Label.Text = LanResource.Locale.GetString($"LAN_Title");
             this.titleLabel.Text = LanResource.Locale.GetString($"Btn_BroadCast");
             this.mainToolTip.SetToolTip(this.runButton, LanResource.Locale.GetString($"Btn_BroadCast_Tip"));
             this.statusLabel.Text = LanResource.Locale.GetString($"Hint_Message");
@@ -53,7 +53,7 @@ namespace WISE_Utility
             this.statusColumn.HeaderText = WISE_Utility.LanResource.Locale.GetString($"Step1_MAC");
             
             //step2
-            step1Label.Text = LanResource.Locale.GetString($"Btn_CheckAll");
+            step2Label.Text = LanResource.Locale.GetString($"Btn_CheckAll");
             hintLabel.Text = LanResource.Locale.GetString($"Btn_UncheckAll");
             actionToolTip.SetToolTip(this.importButton, LanResource.Locale.GetString(Resources2.StringTable.Get(29144)));
             hintToolTip.SetToolTip(this.exportButton, LanResource.Locale.GetString($"Step2_ResetOtherRowsTip"));

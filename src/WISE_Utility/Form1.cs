@@ -52,9 +52,9 @@ namespace WISE_Utility
         public DataGridView step2DataGridView;
         private Panel step1Panel;
         private Panel contentPanel;
-        private Label step2Label;
-        public DataGridView step1DataGridView;
         private Label step1Label;
+        public DataGridView step1DataGridView;
+        private Label step2Label;
         private Panel progressPanel;
         private Label progressLabel;
         private Label statusLabel;
