@@ -52,7 +52,7 @@ namespace WISE_Utility
             this.dateColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.pathColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.noteColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
-            this.step1Panel = new System.Windows.Forms.Panel();
+            this.mainPanel = new System.Windows.Forms.Panel();
             this.progressPanel = new System.Windows.Forms.Panel();
             this.progressLabel = new System.Windows.Forms.Label();
             this.mainTabs = new System.Windows.Forms.TabControl();
@@ -122,7 +122,7 @@ namespace WISE_Utility
             this.secondPanel.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.secondPanelPictureBox)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.step2DataGridView)).BeginInit();
-            this.step1Panel.SuspendLayout();
+            this.mainPanel.SuspendLayout();
             this.progressPanel.SuspendLayout();
             this.mainTabs.SuspendLayout();
             this.homeTab.SuspendLayout();
@@ -410,20 +410,20 @@ namespace WISE_Utility
             this.noteColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
             this.noteColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
-            // step1Panel
+            // mainPanel
             // 
-            this.step1Panel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.mainPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.step1Panel.BackColor = System.Drawing.SystemColors.Control;
-            this.step1Panel.Controls.Add(this.progressPanel);
-            this.step1Panel.Controls.Add(this.contentPanel);
-            this.step1Panel.Controls.Add(this.step2Panel);
-            this.step1Panel.Controls.Add(this.mainMenu);
-            this.step1Panel.Location = new System.Drawing.Point(2, 1);
-            this.step1Panel.Name = global::Resources2.StringTable.GetString(37804);
-            this.step1Panel.Size = new System.Drawing.Size(974, 833);
-            this.step1Panel.TabIndex = 0;
+            this.mainPanel.BackColor = System.Drawing.SystemColors.Control;
+            this.mainPanel.Controls.Add(this.progressPanel);
+            this.mainPanel.Controls.Add(this.contentPanel);
+            this.mainPanel.Controls.Add(this.step2Panel);
+            this.mainPanel.Controls.Add(this.mainMenu);
+            this.mainPanel.Location = new System.Drawing.Point(2, 1);
+            this.mainPanel.Name = global::Resources2.StringTable.GetString(37804);
+            this.mainPanel.Size = new System.Drawing.Size(974, 833);
+            this.mainPanel.TabIndex = 0;
             // 
             // progressPanel
             // 
@@ -1120,7 +1120,7 @@ namespace WISE_Utility
             this.AutoScroll = true;
             this.BackColor = System.Drawing.Color.AliceBlue;
             this.ClientSize = new System.Drawing.Size(977, 839);
-            this.Controls.Add(this.step1Panel);
+            this.Controls.Add(this.mainPanel);
             this.Icon = ((System.Drawing.Icon)(resources.GetObject(global::Resources2.StringTable.GetString(41192))));
             this.MainMenuStrip = this.mainMenu;
             this.Name = global::Resources2.StringTable.GetString(41216);
@@ -1133,7 +1133,7 @@ namespace WISE_Utility
             this.secondPanel.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.secondPanelPictureBox)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.step2DataGridView)).EndInit();
-            this.step1Panel.ResumeLayout(false);
+            this.mainPanel.ResumeLayout(false);
             this.progressPanel.ResumeLayout(false);
             this.mainTabs.ResumeLayout(false);
             this.homeTab.ResumeLayout(false);

@@ -50,7 +50,7 @@ namespace WISE_Utility
         private ToolStripMenuItem helpMenuItem;
         private Panel step2Panel;
         public DataGridView step2DataGridView;
-        private Panel step1Panel;
+        private Panel mainPanel;
         private Panel contentPanel;
         private Label step1Label;
         public DataGridView step1DataGridView;
