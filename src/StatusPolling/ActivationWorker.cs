@@ -99,12 +99,12 @@ namespace StatusPolling
         }
 
         /// <summary>
-        /// status is sent as the sender attribute. The method returns true only on a "ok" reply,
-        /// and every other outcome is written to LabelLocalResult first.
+        /// Returns true only on a "ok" reply, and every other outcome is written to
+        /// LabelLocalResult first.
         /// </summary>
-        bool upgradeCommand(string status)
+        bool upgradeCommand(string sender)
         {
-            string sCommand = "<Command name=\"upgrade\" timeout=\"" + SessionId + "\" event=\"" + FirmwareName + "\" sender=\"" + status + "\" />";
+            string sCommand = "<Command name=\"upgrade\" timeout=\"" + SessionId + "\" event=\"" + FirmwareName + "\" sender=\"" + sender + "\" />";
             string xmlReceived = SendCommand(sCommand, 10);
 
             if (xmlReceived == null)
