@@ -166,8 +166,8 @@ namespace ConfigSync
             // and import parameter.
             requestXml = Resources2.StringTable.SawvYmGoRk(18594) + SessionId + Resources2.StringTable.SawvYmGoRk(18634) + configFileName + Resources2.StringTable.SawvYmGoRk(18654) + importParameter + Resources2.StringTable.SawvYmGoRk(18682);
             // A null reply counts as no response and is reported as a failure. It is not retried.
-            string vtPacketJson = SendCommand(requestXml, 10);
-            if (vtPacketJson == null)
+            string reply = SendCommand(requestXml, 10);
+            if (reply == null)
             {
                 GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(18692), Locale.GetString(Resources2.StringTable.SawvYmGoRk(18720)), Color.Red, true);
                 return false;
@@ -175,7 +175,7 @@ namespace ConfigSync
             XmlDocument xmlDoc = new XmlDocument();
             // Resolver cleared for the same reason as in the other reply parsers.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(vtPacketJson);
+            xmlDoc.LoadXml(reply);
 
             XmlNode xnResponse = xmlDoc.SelectSingleNode(Resources2.StringTable.SawvYmGoRk(18774));
             string responseStatus = xnResponse.Attributes[Resources2.StringTable.SawvYmGoRk(18800)].Value;
@@ -424,7 +424,7 @@ namespace ConfigSync
             {
                 // Unrecognised statuses include the raw reply on the grid to help diagnose the
                 // problem.
-                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20308), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20336)) + vtPacketJson, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20308), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20336)) + reply, Color.Red, true);
                 return false;
             }
         }
@@ -506,8 +506,8 @@ namespace ConfigSync
                 }
             }
             
-            string vtPacketJson = SendCommand(requestXml, 10);
-            if (vtPacketJson == null)
+            string reply = SendCommand(requestXml, 10);
+            if (reply == null)
             {
                 GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20620), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20648)), Color.Red, true);
                 return false;
@@ -516,7 +516,7 @@ namespace ConfigSync
             // Clearing the resolver stops the device's reply from pulling in external entities or
             // DTDs while it is parsed.
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(vtPacketJson);
+            xmlDoc.LoadXml(reply);
 
             XmlNode xnResponse = xmlDoc.SelectSingleNode(Resources2.StringTable.SawvYmGoRk(20702));
             string responseStatus = xnResponse.Attributes[Resources2.StringTable.SawvYmGoRk(20740)].Value;
@@ -541,7 +541,7 @@ namespace ConfigSync
             }
             else
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20860), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20888)) + vtPacketJson, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(20860), Locale.GetString(Resources2.StringTable.SawvYmGoRk(20888)) + reply, Color.Red, true);
                 return false;
             }
         }
@@ -564,15 +564,15 @@ namespace ConfigSync
             }
             // The whole stored configuration document, including the stamp above, is sent as the
             // apply request.
-            string vtPacketJson = SendCommand(configDocument.InnerXml, 10);
-            if (vtPacketJson == null)
+            string reply = SendCommand(configDocument.InnerXml, 10);
+            if (reply == null)
             {
                 GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21054), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21082)), Color.Red, true);
                 return false;
             }
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.LoadXml(vtPacketJson);
+            xmlDoc.LoadXml(reply);
 
             XmlNode xnResponse = xmlDoc.SelectSingleNode(Resources2.StringTable.SawvYmGoRk(21136));
             string responseStatus = xnResponse.Attributes[Resources2.StringTable.SawvYmGoRk(21148)].Value;
@@ -601,7 +601,7 @@ namespace ConfigSync
             }
             else
             {
-                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21458), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21486)) + vtPacketJson, Color.Red, true);
+                GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21458), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21486)) + reply, Color.Red, true);
                 return false;
             }
            
@@ -619,8 +619,8 @@ namespace ConfigSync
             {
                 string statusRequest = Resources2.StringTable.SawvYmGoRk(21546) + SessionId + Resources2.StringTable.SawvYmGoRk(21574);
 
-                string vtPacketJson = SendCommand(statusRequest, 10);
-                if (vtPacketJson == null)
+                string reply = SendCommand(statusRequest, 10);
+                if (reply == null)
                 {
                     // Gives up on the fourteenth null reply. After an empty reply at counts 0
                     // through 12, the count is raised and the loop waits 5 s. That means 13
@@ -640,7 +640,7 @@ namespace ConfigSync
                 }
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
-                xmlDoc.LoadXml(vtPacketJson);
+                xmlDoc.LoadXml(reply);
 
                 XmlNode xnResponse = xmlDoc.SelectSingleNode(Resources2.StringTable.SawvYmGoRk(21666));
                 string responseStatus = xnResponse.Attributes[Resources2.StringTable.SawvYmGoRk(21680)].Value;
@@ -665,7 +665,7 @@ namespace ConfigSync
                 }
                 else
                 {
-                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21886), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21914)) + vtPacketJson, Color.Red, true);
+                    GridUpdater.step2DataGridViewUpdateRowsValue(RowIndex, Resources2.StringTable.SawvYmGoRk(21886), Locale.GetString(Resources2.StringTable.SawvYmGoRk(21914)) + reply, Color.Red, true);
                     return false;
                 }
 
